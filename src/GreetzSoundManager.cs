@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+public class GreetzSoundManager : MonoBehaviour
+{
+    AudioSource audioGreetz;
+    void Start()
+    {
+        // The volume source is looked up on the Canvas, which must carry the AudioSource.
+        GameObject cameraObject = GameObject.Find("Canvas");
+        audioGreetz = cameraObject.GetComponent<AudioSource>();
+        if(PlayerPrefs.HasKey("Volume"))
+        {
+            audioGreetz.volume = EncryptedPlayerPrefs.GetFloat ("Volume");
+        }
+        else{
+            audioGreetz.volume = 1;
+        }
+    }
+}

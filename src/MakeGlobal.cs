@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MakeGlobal : MonoBehaviour {
+    /// <summary>
+    /// Keeps this object alive across scene loads.
+    /// </summary>
+    void Awake(){
+	DontDestroyOnLoad(transform.gameObject);
+    }
+}
