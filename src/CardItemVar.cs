@@ -61,7 +61,8 @@ public class CardItemVar : ScriptableObject
         /// <summary>
         /// The non-ASCII letter is a valid C# identifier and is serialized by value like the rest.
         /// </summary>
-        pointsdé
+        pointsdé,
+        question
     }
 
     /// <summary>

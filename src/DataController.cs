@@ -131,9 +131,9 @@ public class DataController : MonoBehaviour
             EncryptedPlayerPrefs.SetInt("reset", 1);
         }
 
-        if (!PlayerPrefs.HasKey("plateau"))
+        if (PlayerPrefs.HasKey("Plateau"))
         {
-            encours = EncryptedPlayerPrefs.GetInt("plateau");
+            encours = EncryptedPlayerPrefs.GetInt("Plateau");
         }
         else
         {

@@ -64,6 +64,8 @@ public class ItemCardScript : MonoBehaviour
 
         // Cleared for every new card.
         datacontroller.nbAnsSupp = 0;
+        // The card is face up: Update loads it on the first frame.
+        datacontroller.isfaceItem = true;
     }
 
     void Start()
@@ -560,7 +562,7 @@ public class ItemCardScript : MonoBehaviour
         datacontroller.surpriseFailItem = itemCard.surpriseFailItem;
         datacontroller.surpriseSuccessItem = itemCard.surpriseSuccessItem;
 
-        if (datacontroller.actionItem == CardItemVar.Action.gain)
+        if (datacontroller.actionItem == CardItemVar.Action.immediat)
         {
             switch (itemCard.categorieItem)
             {
@@ -724,8 +726,9 @@ public class ItemCardScript : MonoBehaviour
                     }
                     else
                     {
-                        // A non-zero value moves the ship by that many squares, and negative
-                        // values are passed unchanged.
+                        // A non-zero value moves the ship by that many squares, capped so it
+                        // stops on a boss square instead of passing it.
+                        testPositionValueItem(itemCard.valueItem);
                         pathfollowers.MoveShip(itemCard.valueItem);
                     }
                     break;
@@ -741,6 +744,7 @@ public class ItemCardScript : MonoBehaviour
                         datacontroller.playDice = true;
                         datacontroller.playCard = false;
                         datacontroller.moveSpaceship = false;
+                        datacontroller.isItemPhase = false;
                     }
                     break;
             }

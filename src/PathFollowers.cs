@@ -801,6 +801,8 @@ public class PathFollowers : MonoBehaviour {
         yield return new WaitForSeconds(2.0f);
         activeCard.SetActive(true);
         cardActive = GameObject.Find("QuizCarte(Clone)");
+        // The card is face up: its script loads the question, once.
+        datacontroller.isface = true;
     }
 
     IEnumerator AfficheItemButton()
@@ -1169,7 +1171,7 @@ public class PathFollowers : MonoBehaviour {
 
         // Condition items and plain movement items always go on to a quiz card, whatever square
         // they land on.
-        if (datacontroller.actionItem == CardItemVar.Action.condition || (datacontroller.actionItem == CardItemVar.Action.none && datacontroller.categorieItem == CardItemVar.Categorie.deplacement))
+        if (datacontroller.actionItem == CardItemVar.Action.condition || (datacontroller.actionItem == CardItemVar.Action.immediat && datacontroller.categorieItem == CardItemVar.Categorie.deplacement))
         {
             datacontroller.moveSpaceship = true;
             datacontroller.playDice = false;

@@ -187,7 +187,9 @@ public class QuizCardScript : MonoBehaviour
             LoadCard();
 
             datacontroller.isfacedone = true;
+            datacontroller.isface = false;
             datacontroller.ishackfaceok = true;
+            SetInteractableHack();
 
             // Child index 3 of each answer button is taken to be the strike-out overlay image for
             // the rule-out item.
@@ -832,7 +834,7 @@ public class QuizCardScript : MonoBehaviour
                         {
                             // When the turn's last card is done, the item action pending on this
                             // square decides what comes next.
-                            if (datacontroller.actionItem == CardItemVar.Action.none)
+                            if (datacontroller.actionItem == CardItemVar.Action.immediat)
                             {
                                 datacontroller.playDice = true;
 
@@ -910,6 +912,7 @@ public class QuizCardScript : MonoBehaviour
                                         else if (datacontroller.categorieFailItem == CardItemVar.CategorieFail.deplacement)
                                         {
                                             datacontroller.moveSpaceship = true;
+                                            pathfollowers.testPositionValueFailItem(datacontroller.valueFailItem);
                                             pathfollowers.MoveShip(datacontroller.valueFailItem);
                                         }
                                         else if (datacontroller.categorieFailItem == CardItemVar.CategorieFail.carte)
@@ -982,7 +985,7 @@ public class QuizCardScript : MonoBehaviour
                                             // A surprise credit bonus is paid before the ship
                                             // moves, and only when both its type and its value are
                                             // set.
-                                            if (datacontroller.surpriseSuccess != CardItemVar.SurpriseSuccess.none && datacontroller.surpriseSuccessItem != 0)
+                                            if (datacontroller.surpriseSuccess != CardItemVar.SurpriseSuccess.rien && datacontroller.surpriseSuccessItem != 0)
                                             {
                                                 if (datacontroller.surpriseSuccess == CardItemVar.SurpriseSuccess.credits)
                                                 {
@@ -997,6 +1000,7 @@ public class QuizCardScript : MonoBehaviour
 
                                             datacontroller.playCard = false;
                                             datacontroller.playHack = false;
+                                            pathfollowers.testPositionValueSuccesItem(datacontroller.valueSuccesItem);
                                             pathfollowers.MoveShip(datacontroller.valueSuccesItem);
                                         }
                                         else if (datacontroller.categorieSuccessItem == CardItemVar.CategorieSuccess.hack)
@@ -1109,7 +1113,7 @@ public class QuizCardScript : MonoBehaviour
                             }
                             // Unless the carte fail has queued more cards, the card panel is
                             // closed here.
-                            if (datacontroller.categorieFailItem != CardItemVar.CategorieFail.carte)
+                            if (datacontroller.categorieFailItem != CardItemVar.CategorieFail.carte || !datacontroller.repItemFalse)
                             {
                                 datacontroller.playCard = false;
                                 pathfollowers.activeCard.SetActive(false);

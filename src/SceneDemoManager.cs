@@ -165,6 +165,8 @@ public class SceneDemoManager : MonoBehaviour
                 {
                     myChar = Instantiate(letter, new Vector3(9, firstYpos, 0), Quaternion.identity);
                     myChar.GetComponent<SpriteRenderer>().sprite = characters[whatChar];
+                    MyUpsideChar = Instantiate(letter2, new Vector3(9, secondYpos, 0), Quaternion.identity);
+                    MyUpsideChar.GetComponent<SpriteRenderer>().sprite = characters[whatChar];
                 }
                 charCounter++;
                 timer = 0;

@@ -90,9 +90,9 @@ public class SettingsController : MonoBehaviour
 
     public void SaveSettings()
     {
-        // The dropdown index is stored, not width and height, so it only holds for the same
-        // resolution list. Fullscreen is stored as 0 or 1.
-        EncryptedPlayerPrefs.SetInt("ResolutionPreference", resolutionDropdown.value);
+        // Stored as "width,height", the form DataController and OptionsController read back.
+        // Fullscreen is stored as 0 or 1.
+        EncryptedPlayerPrefs.SetString("ResolutionPreference", resolutions[resolutionDropdown.value].width + "," + resolutions[resolutionDropdown.value].height);
         EncryptedPlayerPrefs.SetInt("FullscreenPreference", System.Convert.ToInt32(Screen.fullScreen));
     }
 

@@ -1,0 +1,78 @@
+// Stand-in for the Unity engine: colliders and the contacts the host reports (no collision detection); it is not the engine.
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class SphereCollider : Collider
+    {
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+    }
+
+    /// <summary>
+    /// What OnCollisionEnter receives: the other object and its collider.
+    /// </summary>
+    public class Collision
+    {
+        readonly GameObject other;
+
+        internal Collision(GameObject other, Collider collider)
+        {
+            this.other = other;
+            this.collider = collider;
+        }
+
+        public Collider collider { get; }
+
+        public GameObject gameObject
+        {
+            get { return other; }
+        }
+
+        public Transform transform
+        {
+            get { return other.transform; }
+        }
+    }
+
+    /// <summary>
+    /// What OnCollisionEnter2D receives: the other object and its collider.
+    /// </summary>
+    public class Collision2D
+    {
+        readonly GameObject other;
+
+        internal Collision2D(GameObject other, Collider2D collider)
+        {
+            this.other = other;
+            this.collider = collider;
+        }
+
+        public Collider2D collider { get; }
+
+        public GameObject gameObject
+        {
+            get { return other; }
+        }
+
+        public Transform transform
+        {
+            get { return other.transform; }
+        }
+    }
+}
