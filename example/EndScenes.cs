@@ -27,32 +27,11 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A new object named name, under parent, left inactive so that its components can be wired
-    /// before their Awake and OnEnable, as the scene's saved values are.
-    /// </summary>
-    static GameObject Inactive(string name, Transform parent = null)
-    {
-        GameObject go = Obj(name, parent);
-        go.SetActive(false);
-        return go;
-    }
-
-    /// <summary>
     /// Sets a private field marked [SerializeField], as the scene's saved values do.
     /// </summary>
     static void Serialized(object component, string field, object value)
     {
         component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(component, value);
-    }
-
-    /// <summary>
-    /// A text under parent, named name, showing text.
-    /// </summary>
-    static TextMeshProUGUI Label(string name, Transform parent, string text = "")
-    {
-        TextMeshProUGUI label = Obj<TextMeshProUGUI>(name, parent);
-        label.text = text;
-        return label;
     }
 
     /// <summary>
@@ -65,9 +44,7 @@ public static partial class Scenes
         GameObject panelNormal = Obj("PanelNormal", canvas);
         Obj<Image>("Fade", panelNormal.transform);
         GameObject touchScreen = Label("TouchScreen", panelNormal.transform, "APPUYEZ SUR UNE TOUCHE").gameObject;
-        Image fadeImage = Obj<Image>("SceneFader", canvas);
-        fadeImage.color = new Color(0, 0, 0, 0);
-        fadeImage.gameObject.AddComponent<SceneFader>().fadeOutUIImage = fadeImage;
+        Fader();
         return (panelNormal, touchScreen);
     }
 

@@ -98,7 +98,7 @@ public static partial class Scenes
         Obj<VideoPlayer>("VideoPlayer").gameObject.AddComponent<videoPlayerTrack>();
         PlayVideoPlayer play = Obj<PlayVideoPlayer>("PlayVideoPlayer");
         play.progressBar = Obj<Image>("ProgressBar");
-        play.progressText = TextLabel("ProgressText", null, "");
+        play.progressText = Label("ProgressText", null, "");
     }
 
     /// <summary>
@@ -125,9 +125,9 @@ public static partial class Scenes
 
         Transform canvas = Obj("Canvas").transform;
         screen.PanelHGSCMenu = Obj("PanelHGSCMenu", canvas);
-        screen.hScore = TextLabel("HScore", screen.PanelHGSCMenu.transform, "");
+        screen.hScore = Label("HScore", screen.PanelHGSCMenu.transform, "");
         Btn("CloseHGSC", screen.PanelHGSCMenu.transform, screen.CloseHGSC);
-        screen.nb_Questions = TextLabel("NbQuestions", canvas, "");
+        screen.nb_Questions = Label("NbQuestions", canvas, "");
         Wake(screen);
 
         MenuController menu = Obj<MenuController>("MenuController");
@@ -153,15 +153,15 @@ public static partial class Scenes
         Transform canvas = Obj("Canvas").transform;
 
         options.lifeLevelSlider = Level("LifeLevelSlider", canvas, 1, 7, 5, options.LifeLevelOnChange);
-        options.lifeLevelAff = TextLabel("LifeLevelAff", canvas, "");
+        options.lifeLevelAff = Label("LifeLevelAff", canvas, "");
         options.hackLevelSlider = Level("HackLevelSlider", canvas, 0, 6, 3, options.HackLevelOnChange);
-        options.hackLevelAff = TextLabel("HackLevelAff", canvas, "");
+        options.hackLevelAff = Label("HackLevelAff", canvas, "");
         options.timeLevelSlider = Level("TimeLevelSlider", canvas, 1, 6, 6, options.TimeLevelOnChange);
-        options.timeLevelAff = TextLabel("TimeLevelAff", canvas, "");
+        options.timeLevelAff = Label("TimeLevelAff", canvas, "");
         options.PlateauSlider = Level("PlateauSlider", canvas, 0, 3, 0, options.PlateauOnChange);
-        options.PlateauAff = TextLabel("PlateauAff", canvas, "");
+        options.PlateauAff = Label("PlateauAff", canvas, "");
         options.plateau = Obj<Image>("PlateauPreview", canvas);
-        options.pointsBonus = TextLabel("PointsBonus", canvas, "");
+        options.pointsBonus = Label("PointsBonus", canvas, "");
         options.progressBar = Obj<Image>("ProgressBar", canvas);
         options.progressText = Caption("ProgressText", canvas, "");
         options.resolutionDropdown = Obj<TMP_Dropdown>("ResolutionDropdown", canvas);
@@ -226,11 +226,11 @@ public static partial class Scenes
         choice.panelErreur = Obj("PanelErreur", canvas.transform);
         Caption("Erreur", choice.panelErreur.transform, "LOCKED SHIP / VAISSEAU BLOQUE");
         choice.panelErreur.SetActive(false);
-        choice.Compteur = TextLabel("Compteur", canvas.transform, "").gameObject;
-        choice.description = TextLabel("Description", canvas.transform, "");
+        choice.Compteur = Label("Compteur", canvas.transform, "").gameObject;
+        choice.description = Label("Description", canvas.transform, "");
         choice.progressBar = Obj<Image>("ProgressBar", canvas.transform);
         choice.progressText = Caption("ProgressText", canvas.transform, "");
-        TextMeshProUGUI nameShip = TextLabel("NameShip", canvas.transform, "");
+        TextMeshProUGUI nameShip = Label("NameShip", canvas.transform, "");
         Btn("Accepter", canvas.transform, choice.Accepter);
         Btn("Retour", canvas.transform, choice.Retour);
         Btn("NextShip", canvas.transform, choice.NextShip);
@@ -287,32 +287,6 @@ public static partial class Scenes
         Wake(thanks);
     }
 
-    /// <summary>
-    /// A new inactive object holding a T, so that its fields are wired before its Awake and
-    /// OnEnable run, as a scene's saved values are; Wake activates it.
-    /// </summary>
-    static T Held<T>(string name, Transform parent = null) where T : Component
-    {
-        GameObject holder = Obj(name, parent);
-        holder.SetActive(false);
-        return holder.AddComponent<T>();
-    }
-
-    static void Wake(params Component[] components)
-    {
-        foreach (Component component in components)
-        {
-            component.gameObject.SetActive(true);
-        }
-    }
-
-    static TextMeshProUGUI TextLabel(string name, Transform parent, string text)
-    {
-        TextMeshProUGUI label = Obj<TextMeshProUGUI>(name, parent);
-        label.text = text;
-        return label;
-    }
-
     static Text Caption(string name, Transform parent, string text)
     {
         Text caption = Obj<Text>(name, parent);
@@ -325,7 +299,7 @@ public static partial class Scenes
     /// </summary>
     static void Localized(Transform parent, string key)
     {
-        TextLabel(key, parent, "").gameObject.AddComponent<LocalizedText>().key = key;
+        Label(key, parent, "").gameObject.AddComponent<LocalizedText>().key = key;
     }
 
     /// <summary>
@@ -360,17 +334,5 @@ public static partial class Scenes
             materials[i] = new Material { name = names[i] };
         }
         return materials;
-    }
-
-    /// <summary>
-    /// The full-screen SceneFader overlay, clear until a fade takes it to black.
-    /// </summary>
-    static SceneFader Fader()
-    {
-        Image overlay = Obj<Image>("FadeOverlay");
-        overlay.color = new Color(0f, 0f, 0f, 0f);
-        SceneFader fader = overlay.gameObject.AddComponent<SceneFader>();
-        fader.fadeOutUIImage = overlay;
-        return fader;
     }
 }

@@ -1,4 +1,5 @@
 // The host's part: the small builders that the scene layouts use to create their objects.
+using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -61,5 +62,55 @@ public static partial class Scenes
     static Sprite Blank(string name = "blank")
     {
         return new Sprite { name = name };
+    }
+
+    /// <summary>
+    /// A new object named name, under parent, left inactive so that its components can be wired
+    /// before their Awake and OnEnable, as the scene's saved values are.
+    /// </summary>
+    static GameObject Inactive(string name, Transform parent = null)
+    {
+        GameObject go = Obj(name, parent);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>
+    /// A new inactive object holding a T, so that its fields are wired before its Awake and
+    /// OnEnable run, as a scene's saved values are; Wake activates it.
+    /// </summary>
+    static T Held<T>(string name, Transform parent = null) where T : Component
+    {
+        return Inactive(name, parent).AddComponent<T>();
+    }
+
+    static void Wake(params Component[] components)
+    {
+        foreach (Component component in components)
+        {
+            component.gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// A text under parent, named name, showing text.
+    /// </summary>
+    static TextMeshProUGUI Label(string name, Transform parent, string text = "")
+    {
+        TextMeshProUGUI label = Obj<TextMeshProUGUI>(name, parent);
+        label.text = text;
+        return label;
+    }
+
+    /// <summary>
+    /// The full-screen SceneFader overlay, clear until a fade takes it to black.
+    /// </summary>
+    static SceneFader Fader()
+    {
+        Image overlay = Obj<Image>("FadeOverlay");
+        overlay.color = new Color(0f, 0f, 0f, 0f);
+        SceneFader fader = overlay.gameObject.AddComponent<SceneFader>();
+        fader.fadeOutUIImage = overlay;
+        return fader;
     }
 }

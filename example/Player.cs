@@ -56,21 +56,24 @@ public class Player
                 EngineHost.Frame();
                 break;
             case "click":
-                Click(rest);
-                EngineHost.Frame();
+                EngineHost.Frame(() => Click(rest));
                 break;
             case "set":
                 target = Named(rest, out value);
-                Set(target, value);
-                EngineHost.Frame();
+                EngineHost.Frame(() => Set(target, value));
                 break;
             case "axis":
                 EngineHost.SetAxis(rest.Substring(0, rest.LastIndexOf(' ')), Number(rest.Substring(rest.LastIndexOf(' ') + 1)));
                 break;
             case "touch":
                 target = Named(rest, out value);
-                EngineHost.Contact(target, GameObject.Find(value));
-                EngineHost.Frame();
+                GameObject other = GameObject.Find(value);
+                if (target == null || other == null)
+                {
+                    output.WriteLine("no such active objects: " + rest);
+                    break;
+                }
+                EngineHost.Frame(() => EngineHost.Contact(target, other));
                 break;
             case "load":
                 SceneManager.LoadScene(rest);
@@ -94,11 +97,11 @@ public class Player
     public string Show()
     {
         StringBuilder text = new StringBuilder("scene " + SceneManager.GetActiveScene().name + Environment.NewLine);
-        foreach (Text label in UnityEngine.Object.FindObjectsOfType<Text>())
+        foreach (Text label in UnityEngine.Object.FindObjectsOfType<Text>().Where(label => label.enabled))
         {
             text.AppendLine("  " + label.name + ": " + label.text);
         }
-        foreach (TMP_Text label in UnityEngine.Object.FindObjectsOfType<TMP_Text>())
+        foreach (TMP_Text label in UnityEngine.Object.FindObjectsOfType<TMP_Text>().Where(label => label.enabled))
         {
             text.AppendLine("  " + label.name + ": " + label.text);
         }

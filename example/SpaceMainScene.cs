@@ -34,22 +34,22 @@ public static partial class Scenes
         sun.AddComponent<LensFlareController>();
 
         // The scripts that look for other objects when they wake.
-        GameObject soundmanagerObject = BoardAsleep("Soundmanager");
+        GameObject soundmanagerObject = Inactive("Soundmanager");
         AudioSource efxSource = soundmanagerObject.AddComponent<AudioSource>();
         AudioSource musicSource = soundmanagerObject.AddComponent<AudioSource>();
         SoundManager soundmanager = soundmanagerObject.AddComponent<SoundManager>();
-        GameObject playerObject = BoardAsleep("Player");
+        GameObject playerObject = Inactive("Player");
         playerObject.tag = "Player";
         PathFollowers pathfollowers = playerObject.AddComponent<PathFollowers>();
-        GameObject diceObject = BoardAsleep("d6");
+        GameObject diceObject = Inactive("d6");
         ClickDice clickDice = diceObject.AddComponent<ClickDice>();
         diceObject.AddComponent<DiceShake>();
-        GameObject throwerObject = BoardAsleep("LanceurDe");
+        GameObject throwerObject = Inactive("LanceurDe");
         PlayDice playDice = throwerObject.AddComponent<PlayDice>();
-        GameObject plancheObject = BoardAsleep("Planche");
-        GameObject lanceMoiObject = BoardAsleep("LanceMoi");
+        GameObject plancheObject = Inactive("Planche");
+        GameObject lanceMoiObject = Inactive("LanceMoi");
         GameObject canvas = Obj("Canvas");
-        GameObject radioObject = BoardAsleep("Radio", canvas.transform);
+        GameObject radioObject = Inactive("Radio", canvas.transform);
         radioObject.AddComponent<AudioSource>();
         RadioController radio = radioObject.AddComponent<RadioController>();
 
@@ -137,7 +137,7 @@ public static partial class Scenes
         Text score = Obj<Text>("Score", canvas.transform);
         score.text = "CREDITS : 00000";
         GameObject cristal = Obj<Image>("Cristal", canvas.transform).gameObject;
-        TextMeshProUGUI numberCristaux = BoardText("NbCristalText", cristal.transform, "5");
+        TextMeshProUGUI numberCristaux = Label("NbCristalText", cristal.transform, "5");
         BoardParticles("Hit", cristal.transform);
         BoardParticles("LifeGainEffect", canvas.transform);
         BoardParticles("HackGainEffect", canvas.transform);
@@ -149,7 +149,7 @@ public static partial class Scenes
         Button hackCard1 = Btn("HackCard1", hackPanel.transform, hack.activeHack);
         hackCard1.gameObject.AddComponent<Image>();
         BoardParticles("Magic", hackCard1.transform);
-        TextMeshProUGUI numberHacks = BoardText("NbHackText", hackPanel.transform, "3");
+        TextMeshProUGUI numberHacks = Label("NbHackText", hackPanel.transform, "3");
         GameObject panelChoice = Obj("PanelChoix", hackPanel.transform);
         Btn("Screenshot", panelChoice.transform, hack.screenshot);
         Btn("BadAnswer", panelChoice.transform, hack.badAnswer);
@@ -180,19 +180,19 @@ public static partial class Scenes
 
         // The tutorial, the buttons that hide and show the cards, and the deal picture.
         Button tuto = Btn("Tuto", canvas.transform, pathfollowers.AffTutoPanel);
-        GameObject tutoPanel = BoardText("PanelTuto", canvas.transform, "Clique sur le plateau pour lancer le dé, puis réponds à la carte.").gameObject;
+        GameObject tutoPanel = Label("PanelTuto", canvas.transform, "Clique sur le plateau pour lancer le dé, puis réponds à la carte.").gameObject;
         Button hideCard = Btn("HideCard", canvas.transform, pathfollowers.HideCard);
         Button hideCardItem = Btn("HideCardItem", canvas.transform, pathfollowers.HideCardItem);
         GameObject dealImage = Obj<Image>("DealImage", canvas.transform).gameObject;
 
         // The music: the playlist's title, next song, pause and volume, and the radio with its power.
-        playlist.afficheSong = BoardText("NowPlaying", canvas.transform, "");
+        playlist.afficheSong = Label("NowPlaying", canvas.transform, "");
         Button nextSong = Btn("NextSong", canvas.transform, playlist.NewClip);
         Button pauseMusic = Btn("PauseMusic", canvas.transform, playlist.PauseClip);
         playlist.VolumeMusique = BoardSlider("VolumeMusique", canvas.transform, value => playlistSource.volume = value);
         soundmanager.VolumeMusique = playlist.VolumeMusique;
         Button radioOn = Btn("RadioOn", canvas.transform, radio.On);
-        radio.title = BoardText("TitreMusique", radioObject.transform, "");
+        radio.title = Label("TitreMusique", radioObject.transform, "");
         radio.title.gameObject.AddComponent<RectTransform>();
         radio.title.transform.position = new Vector3(100f, 0f, 0f);
         radio.onOff = Obj<Image>("OnOff", radioObject.transform);
@@ -213,11 +213,11 @@ public static partial class Scenes
         panelInput.AddComponent<EnterName>();
         TMP_InputField nameInput = Obj<TMP_InputField>("HighScoreInput", panelInput.transform);
         Btn("ValiderNom", panelInput.transform, pathfollowers.EnterName);
-        GameObject textMedaille = BoardText("TextMedaille", canvas.transform, "MEDAILLE").gameObject;
-        GameObject medaille = BoardText("Medaille", canvas.transform, "").gameObject;
-        GameObject newVaisseau = BoardText("NewVaisseau", canvas.transform, "NOUVEAU VAISSEAU !").gameObject;
-        TextMeshProUGUI scoreHOF = BoardText("ScoreHOF", canvas.transform, "");
-        GameObject codeBonus = BoardText("CodeBonus", canvas.transform, "CODE BONUS !").gameObject;
+        GameObject textMedaille = Label("TextMedaille", canvas.transform, "MEDAILLE").gameObject;
+        GameObject medaille = Label("Medaille", canvas.transform, "").gameObject;
+        GameObject newVaisseau = Label("NewVaisseau", canvas.transform, "NOUVEAU VAISSEAU !").gameObject;
+        TextMeshProUGUI scoreHOF = Label("ScoreHOF", canvas.transform, "");
+        GameObject codeBonus = Label("CodeBonus", canvas.transform, "CODE BONUS !").gameObject;
 
         // The card spawn points, and the scene's parts that the cards and the ship use.
         Transform spawnCard = Obj("SpawnCard", canvas.transform).transform;
@@ -481,17 +481,6 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// An object left inactive, so the scripts added to it wait for their fields and their scene
-    /// before they wake.
-    /// </summary>
-    static GameObject BoardAsleep(string name, Transform parent = null)
-    {
-        GameObject go = Obj(name, parent);
-        go.SetActive(false);
-        return go;
-    }
-
-    /// <summary>
     /// A particle system that waits for its Play.
     /// </summary>
     static ParticleSystem BoardParticles(string name, Transform parent)
@@ -499,13 +488,6 @@ public static partial class Scenes
         ParticleSystem particles = Obj<ParticleSystem>(name, parent);
         particles.playOnAwake = false;
         return particles;
-    }
-
-    static TextMeshProUGUI BoardText(string name, Transform parent, string text)
-    {
-        TextMeshProUGUI label = Obj<TextMeshProUGUI>(name, parent);
-        label.text = text;
-        return label;
     }
 
     /// <summary>

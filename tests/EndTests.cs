@@ -72,7 +72,7 @@ public class EndTests
         player.Execute("wait 3.1");
         Assert.NotNull(GameObject.Find("TouchScreen"));
 
-        Image overlay = Find<Image>("SceneFader");
+        Image overlay = Find<Image>("FadeOverlay");
         Assert.Equal(0f, overlay.color.a);
         player.Execute("key");
         Assert.InRange(overlay.color.a, 0.01f, 0.05f);
@@ -167,6 +167,7 @@ public class EndTests
         Assert.Null(GameObject.Find("Wave"));
         player.Execute("click Jouer");
         Assert.Equal((null, null), (GameObject.Find("Jouer"), GameObject.Find("Intro")));
+        player.Execute("wait 0.02");
         Wave wave = Find<Wave>("Wave");
         Manager manager = Find<Manager>("Manager");
         Assert.Equal((30, 0.4f), (wave.remainingAliens, wave.waveSpeed));

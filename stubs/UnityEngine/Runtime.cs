@@ -304,7 +304,11 @@ namespace UnityEngine
             return Time.timeExact >= co.waitUntil - 1e-6;
         }
 
-        internal static void Frame()
+        /// <summary>
+        /// One frame; the host's input events (clicks, changed values, contacts) run once the pending
+        /// Starts and the fixed steps have run, before the Updates, as the event system and physics do.
+        /// </summary>
+        internal static void Frame(Action events = null)
         {
             Time.Advance();
             for (int pass = 0; pass < 10; pass++)
@@ -325,6 +329,7 @@ namespace UnityEngine
                 fixedTime -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
             }
+            events?.Invoke();
             Each("Update");
             foreach (Coroutine co in coroutines.ToArray())
             {
@@ -604,9 +609,9 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        public static void Frame()
+        public static void Frame(Action events = null)
         {
-            Runtime.Frame();
+            Runtime.Frame(events);
         }
 
         public static void Run(float seconds)
@@ -656,13 +661,6 @@ namespace UnityEngine
         /// </summary>
         public static void Contact(GameObject a, GameObject b)
         {
-            foreach (GameObject go in Runtime.Subtree(a).Concat(Runtime.Subtree(b)))
-            {
-                foreach (Component c in go.components.ToArray())
-                {
-                    Runtime.RunStart(c);
-                }
-            }
             Collider a3 = a.GetComponent<Collider>(), b3 = b.GetComponent<Collider>();
             Collider2D a2 = a.GetComponent<Collider2D>(), b2 = b.GetComponent<Collider2D>();
             if (a3 == null && b3 == null && (a2 != null || b2 != null))
