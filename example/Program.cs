@@ -8,6 +8,8 @@ public static class Program
     {
         Player player = new Player(Console.Out, "prefs.json");
         player.Start();
+        // A new seed at each start, as the Unity player draws one; the tests keep the stand-in's fixed seed.
+        UnityEngine.Random.InitState(Environment.TickCount);
         string line;
         while ((line = Console.ReadLine()) != null && player.Execute(line))
         {
