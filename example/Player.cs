@@ -32,6 +32,8 @@ public class Player
         EngineHost.SceneLoaded += name => output.WriteLine("[" + name + "]");
         Scenes.RegisterAll();
         SceneManager.LoadScene("Startup");
+        // The first frame lays out Startup; in the second its scripts start.
+        EngineHost.Frame();
         EngineHost.Frame();
     }
 
@@ -121,6 +123,11 @@ public class Player
     {
         if (name == "")
         {
+            // A click on the board, away from the UI, leaves no object selected.
+            if (EventSystem.current != null)
+            {
+                EventSystem.current.SetSelectedGameObject(null);
+            }
             EngineHost.PressMouse(0);
             return;
         }

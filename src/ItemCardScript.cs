@@ -852,10 +852,11 @@ public class ItemCardScript : MonoBehaviour
             }
         }
 
-        // Hides the card and clears isfaceItemdone so Update can load the next card, then destroys
-        // this screen.
+        // Hides the card and clears isfaceItemdone and isfaceItem so only the next card loads the
+        // next draw, then destroys this screen.
         pathfollowers.activeCardItem.SetActive(false);
         datacontroller.isfaceItemdone = false;
+        datacontroller.isfaceItem = false;
         Destroy(gameObject);
 
     }

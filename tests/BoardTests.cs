@@ -183,8 +183,10 @@ public class BoardTests
         Board();
         LandOnItem("gain_cristal");
         Assert.Equal("Cristal trouvé", Label("NomItem"));
+        int drawn = data.indexItemCard;
         Do("click Continue");
-        Assert.Equal(6, data.cristauxCount);
+        // The card in play draws no other on its way out: the next item square deals the next card.
+        Assert.Equal((6, drawn), (data.cristauxCount, data.indexItemCard));
         Assert.True(GameObject.Find("LifeGainEffect").GetComponent<ParticleSystem>().isPlaying);
         Do("wait 6.5");
         Assert.Equal("6", Label("NbCristalText"));
@@ -338,7 +340,10 @@ public class BoardTests
     public void ThePauseMenuHidesTheCardAsksBeforeQuittingAndQuits()
     {
         Board();
+        // Once the menu is closed, a click on the board throws the die again.
+        Do("click Pause", "click Pause");
         Roll(2);
+        Assert.True(data.playCard);
         Do("click Pause");
         Assert.NotNull(GameObject.Find("MenuPause"));
         Assert.Null(GameObject.Find("QuizCarte(Clone)/Carte"));
