@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
     }
 
@@ -43,27 +42,19 @@ namespace UnityEngine
         {
             get { return other; }
         }
-
-        public Transform transform
-        {
-            get { return other.transform; }
-        }
     }
 
     /// <summary>
-    /// What OnCollisionEnter2D receives: the other object and its collider.
+    /// What OnCollisionEnter2D receives: the other object.
     /// </summary>
     public class Collision2D
     {
         readonly GameObject other;
 
-        internal Collision2D(GameObject other, Collider2D collider)
+        internal Collision2D(GameObject other)
         {
             this.other = other;
-            this.collider = collider;
         }
-
-        public Collider2D collider { get; }
 
         public GameObject gameObject
         {

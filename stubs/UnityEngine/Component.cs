@@ -12,11 +12,6 @@ namespace UnityEngine
         internal bool started;
         internal bool enabledState;
 
-        public Component()
-        {
-            owner = Runtime.constructing;
-        }
-
         public GameObject gameObject
         {
             get { return owner; }
@@ -53,29 +48,40 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
+        /// <summary>
+        /// The first T on this object or up its parents, on active objects only.
+        /// </summary>
+        public T GetComponentInParent<T>()
         {
-            return owner.GetComponent(type);
+            for (Transform t = transform; t != null; t = t.parentTransform)
+            {
+                if (t.gameObject.ActiveInTree)
+                {
+                    T found = t.gameObject.GetComponent<T>();
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return default(T);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        /// <summary>
+        /// Calls the method on every MonoBehaviour of this object and its children that are active.
+        /// </summary>
+        public void BroadcastMessage(string methodName)
         {
-            return owner.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            return owner.GetComponentInParent<T>(includeInactive);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null)
-        {
-            owner.BroadcastMessage(methodName, parameter);
+            foreach (GameObject go in Runtime.Subtree(owner).FindAll(go => go.activeInHierarchy))
+            {
+                foreach (Component c in go.components.ToArray())
+                {
+                    if (c is MonoBehaviour && !c.destroyed)
+                    {
+                        Runtime.Send(c, methodName);
+                    }
+                }
+            }
         }
     }
 
@@ -107,11 +113,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Runtime.StartCoroutine(this, routine, null);
@@ -128,11 +129,6 @@ namespace UnityEngine
             Runtime.StopCoroutines(co => co.owner == this && co.root == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Runtime.StopCoroutines(co => co == routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             Runtime.StopCoroutines(co => co.owner == this && co.methodName == methodName);
@@ -141,11 +137,6 @@ namespace UnityEngine
         public void StopAllCoroutines()
         {
             Runtime.StopCoroutines(co => co.owner == this);
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Runtime.timers.Add(new Runtime.Timer { owner = this, methodName = methodName, due = Time.timeExact + time, repeat = -1 });
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -157,12 +148,6 @@ namespace UnityEngine
         {
             Runtime.timers.ForEach(t => t.cancelled |= t.owner == this);
         }
-
-        public void CancelInvoke(string methodName)
-        {
-            Runtime.timers.ForEach(t => t.cancelled |= t.owner == this && t.methodName == methodName);
-        }
-
     }
 
     public class ScriptableObject : Object
@@ -174,17 +159,11 @@ namespace UnityEngine
 
         public static ScriptableObject CreateInstance(Type type)
         {
-            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Runtime.others.Add(so);
-            return so;
+            return (ScriptableObject)Activator.CreateInstance(type, true);
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
 
@@ -197,7 +176,7 @@ namespace UnityEngine
     /// <summary>
     /// A running coroutine: a stack of enumerators, the innermost on top, and what it waits for.
     /// </summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
@@ -206,31 +185,18 @@ namespace UnityEngine
         internal bool done;
         internal int yieldFrame;
         internal double waitUntil;
-        internal Coroutine waitCoroutine;
-        internal AsyncOperation waitOperation;
     }
 
-    public class AsyncOperation : YieldInstruction
+    /// <summary>
+    /// A scene load: done, with progress 1, once the scene has loaded at the end of the frame.
+    /// </summary>
+    public class AsyncOperation
     {
-        internal float progressValue;
-        internal bool done;
-
-        public bool allowSceneActivation = true;
+        public bool isDone { get; internal set; }
 
         public float progress
         {
-            get { return progressValue; }
-        }
-
-        public bool isDone
-        {
-            get { return done; }
-        }
-
-        internal void Finish()
-        {
-            progressValue = 1f;
-            done = true;
+            get { return isDone ? 1f : 0f; }
         }
     }
 }

@@ -93,12 +93,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in componentType.GetCustomAttributes<RequireComponent>(true))
             {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                if (GetComponent(require.m_Type0) == null)
                 {
-                    if (needed != null && GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(require.m_Type0);
                 }
             }
             Component c = AddComponentWithout(componentType);
@@ -115,18 +112,10 @@ namespace UnityEngine
             {
                 return transform is RectTransform rect ? rect : transform.BecomeRect();
             }
-            Runtime.constructing = this;
-            try
-            {
-                Component c = (Component)Activator.CreateInstance(componentType, true);
-                c.owner = this;
-                components.Add(c);
-                return c;
-            }
-            finally
-            {
-                Runtime.constructing = null;
-            }
+            Component c = (Component)Activator.CreateInstance(componentType, true);
+            c.owner = this;
+            components.Add(c);
+            return c;
         }
 
         public T GetComponent<T>()
@@ -146,49 +135,31 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
+        internal T[] GetComponents<T>()
         {
             return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        /// <summary>
+        /// The T components of this object and its children, depth first, on active objects only.
+        /// </summary>
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
             foreach (GameObject go in Runtime.Subtree(this))
             {
-                if (includeInactive || go.ActiveInTree)
+                if (go.ActiveInTree)
                 {
                     found.AddRange(go.GetComponents<T>());
                 }
             }
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false)
-        {
-            for (Transform t = transform; t != null; t = t.parentTransform)
-            {
-                if (includeInactive || t.gameObject.ActiveInTree)
-                {
-                    T found = t.gameObject.GetComponent<T>();
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return default(T);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null)
-        {
-            Runtime.SendMessage(Runtime.Subtree(this).FindAll(go => go.activeInHierarchy), methodName, parameter);
         }
 
         /// <summary>
@@ -227,11 +198,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Runtime.objects.Find(go => go.activeInHierarchy && go.CompareTag(tag));
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Runtime.objects.FindAll(go => go.activeInHierarchy && go.CompareTag(tag)).ToArray();
         }
     }
 }

@@ -5,34 +5,24 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// A blank clip: only its name and its length in samples count.
+    /// A blank clip: only its name and its length count.
     /// </summary>
     public sealed class AudioClip : Object
     {
-        int m_Samples;
-        int m_Channels;
-        int m_Frequency;
-
         AudioClip()
         {
         }
 
-        public int samples { get { return m_Samples; } }
-        public int channels { get { return m_Channels; } }
-        public int frequency { get { return m_Frequency; } }
-
         /// <summary>
         /// Seconds: samples divided by frequency.
         /// </summary>
-        public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
+        public float length { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             AudioClip clip = new AudioClip();
             clip.name = name;
-            clip.m_Samples = lengthSamples;
-            clip.m_Channels = channels;
-            clip.m_Frequency = frequency;
+            clip.length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
             return clip;
         }
     }
@@ -45,7 +35,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
 
         AudioClip m_Clip;
@@ -84,12 +73,6 @@ namespace UnityEngine
         {
             get { return m_Pitch; }
             set { m_Pitch = Mathf.Clamp(value, -3f, 3f); }
-        }
-
-        public float time
-        {
-            get { return m_Time; }
-            set { m_Time = m_Clip != null ? Mathf.Clamp(value, 0f, m_Clip.length) : 0f; }
         }
 
         /// <summary>
@@ -232,8 +215,7 @@ namespace UnityEngine.Video
 
     /// <summary>
     /// Shows nothing but keeps unscaled time: with playOnAwake it starts when enabled, once the frame's
-    /// Start runs or a member is first used; when length has played it raises loopPointReached, then goes
-    /// on from the start if isLooping and stops otherwise.
+    /// Start runs; when length has played it stops and raises loopPointReached.
     /// </summary>
     public class VideoPlayer : Behaviour
     {
@@ -244,74 +226,42 @@ namespace UnityEngine.Video
         public event EventHandler loopPointReached;
 
         public VideoClip clip;
-        public string url;
         public bool playOnAwake = true;
-        public bool isLooping;
 
         double m_Time;
         bool m_Playing;
-        bool m_Paused;
         bool m_AwakePending;
-        Dictionary<ushort, float> m_TrackVolumes = new Dictionary<ushort, float>();
-        Dictionary<ushort, bool> m_TrackEnabled = new Dictionary<ushort, bool>();
 
         /// <summary>
         /// Seconds: the clip's length, DefaultLength when there is no clip.
         /// </summary>
         public double length { get { return clip != null ? clip.length : DefaultLength; } }
 
-        public double time { get { return m_Time; } }
-
-        public bool isPlaying
-        {
-            get
-            {
-                ResolveAwake();
-                return m_Playing && !m_Paused;
-            }
-        }
-
-        public bool isPaused { get { return m_Paused; } }
-
         public void Play()
         {
             m_AwakePending = false;
             m_Playing = true;
-            m_Paused = false;
-        }
-
-        public void Pause()
-        {
-            ResolveAwake();
-            m_Paused = m_Playing;
         }
 
         public void Stop()
         {
             m_AwakePending = false;
             m_Playing = false;
-            m_Paused = false;
             m_Time = 0;
         }
 
+        /// <summary>
+        /// Sounds nothing: there is no audio track here.
+        /// </summary>
         public void SetDirectAudioVolume(ushort trackIndex, float volume)
         {
-            m_TrackVolumes[trackIndex] = Mathf.Clamp01(volume);
         }
 
-        public float GetDirectAudioVolume(ushort trackIndex)
-        {
-            return m_TrackVolumes.TryGetValue(trackIndex, out float volume) ? volume : 1f;
-        }
-
+        /// <summary>
+        /// Sounds nothing: there is no audio track here.
+        /// </summary>
         public void EnableAudioTrack(ushort trackIndex, bool enabled)
         {
-            m_TrackEnabled[trackIndex] = enabled;
-        }
-
-        public bool IsAudioTrackEnabled(ushort trackIndex)
-        {
-            return !m_TrackEnabled.TryGetValue(trackIndex, out bool enabled) || enabled;
         }
 
         void ResolveAwake()
@@ -344,22 +294,14 @@ namespace UnityEngine.Video
         void Update()
         {
             ResolveAwake();
-            if (!m_Playing || m_Paused)
+            if (!m_Playing)
             {
                 return;
             }
             m_Time += Time.unscaledDeltaTime;
             if (m_Time >= length)
             {
-                if (isLooping && length > 0)
-                {
-                    m_Time %= length;
-                }
-                else
-                {
-                    m_Playing = false;
-                    m_Time = 0;
-                }
+                Stop();
                 loopPointReached?.Invoke(this);
             }
         }
@@ -448,7 +390,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Draws nothing. Its bounds are a unit box scaled by the object, around the object's position.
+    /// Draws nothing. Its bounds are a unit box scaled by the object.
     /// </summary>
     public class Renderer : Component
     {
@@ -459,7 +401,6 @@ namespace UnityEngine
 
         public Material sharedMaterial
         {
-            get { return m_SharedMaterial; }
             set
             {
                 m_SharedMaterial = value;
@@ -491,7 +432,7 @@ namespace UnityEngine
 
         public Bounds bounds
         {
-            get { return new Bounds(transform.position, transform.lossyScale); }
+            get { return new Bounds(transform.lossyScale); }
         }
     }
 
@@ -526,19 +467,9 @@ namespace UnityEngine
             m_Floats[nameID] = value;
         }
 
-        public void SetFloat(string name, float value)
-        {
-            SetFloat(Shader.PropertyToID(name), value);
-        }
-
-        public float GetFloat(int nameID)
-        {
-            return m_Floats.TryGetValue(nameID, out float value) ? value : 0f;
-        }
-
         public float GetFloat(string name)
         {
-            return GetFloat(Shader.PropertyToID(name));
+            return m_Floats.TryGetValue(Shader.PropertyToID(name), out float value) ? value : 0f;
         }
     }
 

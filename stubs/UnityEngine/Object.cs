@@ -7,18 +7,9 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    [Flags]
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        None = 0
     }
 
     /// <summary>
@@ -26,9 +17,7 @@ namespace UnityEngine
     /// </summary>
     public class Object
     {
-        static int nextId;
         string objectName = "";
-        int instanceId = ++nextId;
         internal bool destroyed;
 
         public HideFlags hideFlags;
@@ -61,7 +50,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return instanceId;
+            return base.GetHashCode();
         }
 
         static bool IsNull(Object o)
@@ -88,161 +77,86 @@ namespace UnityEngine
             return !IsNull(o);
         }
 
-        public static void Destroy(Object obj, float t = 0f)
+        public static void Destroy(GameObject obj, float t = 0f)
         {
             if (IsNull(obj))
             {
                 return;
             }
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null && go.IsAsset)
+            if (obj.IsAsset)
             {
                 Debug.LogError("Destroying assets is not permitted to avoid data loss.");
                 return;
             }
-            Runtime.destroys.Add(new KeyValuePair<Object, double>(obj, Time.timeExact + t));
+            Runtime.destroys.Add(new KeyValuePair<GameObject, double>(obj, Time.timeExact + t));
         }
 
-        public static void DestroyImmediate(Object obj)
+        public static void DontDestroyOnLoad(GameObject target)
         {
-            Runtime.DestroyNow(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go == null)
+            if (IsNull(target))
             {
                 return;
             }
-            if (go.transform.parent != null)
+            if (target.transform.parentTransform != null)
             {
                 Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
                 return;
             }
-            go.keep = true;
+            target.keep = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
+            T[] all = FindObjectsOfType<T>();
             return all.Length > 0 ? all[0] : null;
         }
 
+        /// <summary>
+        /// The components of type T on the active objects.
+        /// </summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = new List<Object>();
+            List<T> found = new List<T>();
             foreach (GameObject go in Runtime.objects.ToArray())
             {
-                if (!go.activeInHierarchy)
+                if (go.activeInHierarchy)
                 {
-                    continue;
-                }
-                if (type.IsInstanceOfType(go))
-                {
-                    found.Add(go);
-                }
-                foreach (Component c in go.components)
-                {
-                    if (type.IsInstanceOfType(c))
-                    {
-                        found.Add(c);
-                    }
+                    found.AddRange(go.GetComponents<T>());
                 }
             }
             return found.ToArray();
         }
 
-        public static Object Instantiate(Object original)
+        public static GameObject Instantiate(GameObject original, Transform parent)
         {
-            return Clone(original, null, false, null);
+            return Clone(original, parent, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            return Clone(original, parent, false, null);
+            return Clone(original, null, new KeyValuePair<Vector3, Quaternion>(position, rotation));
         }
 
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
-            return Clone(original, parent, instantiateInWorldSpace, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, null, true, new KeyValuePair<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Clone(original, parent, true, new KeyValuePair<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Clone(original, parent, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Clone(original, parent, worldPositionStays, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Clone(original, null, true, new KeyValuePair<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Clone(original, parent, true, new KeyValuePair<Vector3, Quaternion>(position, rotation));
+            return Clone(original, parent, new KeyValuePair<Vector3, Quaternion>(position, rotation));
         }
 
         /// <summary>
-        /// Copies a hierarchy (or a plain object) with its fields; references into the original point at the copies.
+        /// Copies a hierarchy with its fields; references into the original point at the copies.
         /// </summary>
-        static Object Clone(Object original, Transform parent, bool worldSpace, KeyValuePair<Vector3, Quaternion>? placement)
+        static GameObject Clone(GameObject original, Transform parent, KeyValuePair<Vector3, Quaternion>? placement)
         {
             if (IsNull(original))
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object plain = (Object)original.MemberwiseClone();
-                plain.destroyed = false;
-                plain.instanceId = ++nextId;
-                map[original] = plain;
-                CopyFields(original, plain, original.GetType(), map);
-                plain.objectName = original.name + "(Clone)";
-                if (plain is ScriptableObject)
-                {
-                    Runtime.others.Add(plain);
-                }
-                return plain;
-            }
             Runtime.suspended++;
             GameObject copy;
             try
             {
-                copy = CloneObject(source, map);
+                copy = CloneObject(original, map);
                 foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
                 {
                     if (pair.Key is Component && !(pair.Key is Transform))
@@ -257,24 +171,23 @@ namespace UnityEngine
                     t.position = placement.Value.Key;
                     t.rotation = placement.Value.Value;
                 }
-                else if (parent != null && !worldSpace)
+                else if (parent != null)
                 {
                     t.SetParent(parent, false);
                 }
                 else
                 {
-                    t.position = source.transform.position;
-                    t.rotation = source.transform.rotation;
-                    t.SetParent(parent, true);
+                    t.position = original.transform.position;
+                    t.rotation = original.transform.rotation;
                 }
-                copy.name = source.name + "(Clone)";
+                copy.name = original.name + "(Clone)";
             }
             finally
             {
                 Runtime.suspended--;
             }
             Runtime.SyncTree(copy);
-            return (Object)map[original];
+            return copy;
         }
 
         static GameObject CloneObject(GameObject source, Dictionary<object, object> map)
@@ -326,34 +239,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// A lambda's captured objects: a copy of the closure when it holds an object of the original.
-        /// </summary>
-        static object MapClosure(object closure, Dictionary<object, object> map)
-        {
-            if (closure == null || !closure.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
-            {
-                return closure;
-            }
-            if (map.TryGetValue(closure, out object mapped))
-            {
-                return mapped;
-            }
-            FieldInfo[] fields = closure.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (!Array.Exists(fields, f => f.GetValue(closure) is Object o && map.ContainsKey(o)))
-            {
-                return closure;
-            }
-            object copy = RuntimeHelpers.GetUninitializedObject(closure.GetType());
-            map[closure] = copy;
-            foreach (FieldInfo f in fields)
-            {
-                object value = f.GetValue(closure);
-                f.SetValue(copy, value is Object ? MapValue(value, map) : MapClosure(value, map));
-            }
-            return copy;
-        }
-
         static object MapValue(object value, Dictionary<object, object> map)
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum)
@@ -375,7 +260,7 @@ namespace UnityEngine
                 foreach (Delegate call in d.GetInvocationList())
                 {
                     object target = call.Target;
-                    object newTarget = target is Object ? MapValue(target, map) : MapClosure(target, map);
+                    object newTarget = target is Object ? MapValue(target, map) : target;
                     result = Delegate.Combine(result, newTarget == target ? call : Delegate.CreateDelegate(call.GetType(), newTarget, call.Method));
                 }
                 return result;

@@ -5,27 +5,19 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
         Acceleration = 5
-    }
-
-    public enum ForceMode2D
-    {
-        Force = 0,
-        Impulse = 1
     }
 
     /// <summary>
     /// Each fixed step it adds the forces given since the last one, moves and turns its object by
     /// velocity and angularVelocity (radians per second, world axes), and slows both by drag and
-    /// angularDrag; a speed below RestSpeed becomes exactly zero. The inertia is taken as the mass, and
+    /// angularDrag; a speed below RestSpeed becomes exactly zero. Mass and inertia are 1, and
     /// useGravity changes nothing: there is no gravity.
     /// </summary>
     public class Rigidbody : Component
     {
-        public const float RestSpeed = 0.1f;
+        const float RestSpeed = 0.1f;
 
-        public float mass = 1f;
         public float drag = 0f;
         public float angularDrag = 0.05f;
         public float maxAngularVelocity = 7f;
@@ -45,7 +37,6 @@ namespace UnityEngine
         public Vector3 angularVelocity
         {
             get { return m_AngularVelocity; }
-            set { m_AngularVelocity = ClampAngular(value); }
         }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -63,15 +54,12 @@ namespace UnityEngine
             AddTorque(transform.rotation * torque, mode);
         }
 
-        Vector3 Change(Vector3 amount, ForceMode mode)
+        /// <summary>
+        /// An impulse changes the speed at once; a force or an acceleration over one fixed step.
+        /// </summary>
+        static Vector3 Change(Vector3 amount, ForceMode mode)
         {
-            switch (mode)
-            {
-                case ForceMode.Force: return amount * (Time.fixedDeltaTime / mass);
-                case ForceMode.Acceleration: return amount * Time.fixedDeltaTime;
-                case ForceMode.Impulse: return amount / mass;
-                default: return amount;
-            }
+            return mode == ForceMode.Impulse ? amount : amount * Time.fixedDeltaTime;
         }
 
         Vector3 ClampAngular(Vector3 value)
@@ -106,55 +94,26 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Each fixed step it adds the forces given since the last one, moves its object by velocity and
-    /// turns it about z by angularVelocity (degrees per second), slowing both by drag and angularDrag;
-    /// a speed below Rigidbody.RestSpeed becomes exactly zero. gravityScale changes nothing: there is no
-    /// gravity.
+    /// Each fixed step it adds the forces given since the last one and moves its object by velocity;
+    /// mass is 1. gravityScale changes nothing: there is no gravity.
     /// </summary>
     public class Rigidbody2D : Component
     {
-        public float mass = 1f;
-        public float drag = 0f;
-        public float angularDrag = 0.05f;
         public float gravityScale = 1f;
-        public float angularVelocity;
+        public Vector2 velocity;
 
-        Vector2 m_Velocity;
         Vector2 m_VelocityChange;
 
-        public Vector2 velocity
+        public void AddForce(Vector2 force)
         {
-            get { return m_Velocity; }
-            set { m_Velocity = value; }
-        }
-
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            m_VelocityChange += mode == ForceMode2D.Force ? force * (Time.fixedDeltaTime / mass) : force / mass;
+            m_VelocityChange += force * Time.fixedDeltaTime;
         }
 
         void FixedUpdate()
         {
-            float step = Time.fixedDeltaTime;
-            m_Velocity += m_VelocityChange;
+            velocity += m_VelocityChange;
             m_VelocityChange = Vector2.zero;
-
-            transform.position += (Vector3)(m_Velocity * step);
-            if (angularVelocity != 0f)
-            {
-                transform.rotation = Quaternion.AngleAxis(angularVelocity * step, Vector3.forward) * transform.rotation;
-            }
-
-            m_Velocity *= Mathf.Max(0f, 1f - drag * step);
-            if (m_Velocity.magnitude < Rigidbody.RestSpeed)
-            {
-                m_Velocity = Vector2.zero;
-            }
-            angularVelocity *= Mathf.Max(0f, 1f - angularDrag * step);
-            if (Mathf.Abs(angularVelocity) < Rigidbody.RestSpeed * Mathf.Rad2Deg)
-            {
-                angularVelocity = 0f;
-            }
+            transform.position += (Vector3)(velocity * Time.fixedDeltaTime);
         }
     }
 }

@@ -2,9 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -23,14 +21,11 @@ namespace UnityEngine
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Object> others = new List<Object>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Timer> timers = new List<Timer>();
-        internal static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        internal static readonly List<KeyValuePair<GameObject, double>> destroys = new List<KeyValuePair<GameObject, double>>();
         internal static readonly Dictionary<string, Action> layouts = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
-        internal static GameObject constructing;
         internal static int suspended;
         internal static string sceneName = "";
         internal static string pendingScene;
@@ -45,14 +40,11 @@ namespace UnityEngine
                 go.destroyed = true;
                 go.components.ForEach(c => c.destroyed = true);
             }
-            others.ForEach(o => o.destroyed = true);
             objects.Clear();
-            others.Clear();
             coroutines.Clear();
             timers.Clear();
             destroys.Clear();
             layouts.Clear();
-            sceneOrder.Clear();
             registered.Clear();
             suspended = 0;
             sceneName = "";
@@ -125,29 +117,15 @@ namespace UnityEngine
             return Call(target, m, arg);
         }
 
-        internal static void SendMessage(IEnumerable<GameObject> targets, string methodName, object arg)
-        {
-            foreach (GameObject go in targets)
-            {
-                foreach (Component c in go.components.ToArray())
-                {
-                    if (c is MonoBehaviour && !c.destroyed)
-                    {
-                        Send(c, methodName, arg);
-                    }
-                }
-            }
-        }
-
+        /// <summary>
+        /// root and everything under it, depth first: each object before its children, children in order.
+        /// </summary>
         internal static List<GameObject> Subtree(GameObject root)
         {
             List<GameObject> list = new List<GameObject> { root };
-            for (int i = 0; i < list.Count; i++)
+            foreach (Transform child in root.transform.children)
             {
-                foreach (Transform child in list[i].transform.children)
-                {
-                    list.Add(child.gameObject);
-                }
+                list.AddRange(Subtree(child.gameObject));
             }
             return list;
         }
@@ -243,8 +221,6 @@ namespace UnityEngine
         /// </summary>
         static void Step(Coroutine co)
         {
-            co.waitCoroutine = null;
-            co.waitOperation = null;
             co.waitUntil = 0;
             while (!co.done)
             {
@@ -281,27 +257,13 @@ namespace UnityEngine
                 {
                     co.waitUntil = Time.timeExact + wait.seconds;
                 }
-                co.waitCoroutine = current as Coroutine;
-                co.waitOperation = current as AsyncOperation;
                 return;
             }
         }
 
         static bool Ready(Coroutine co)
         {
-            if (Time.frameCount <= co.yieldFrame)
-            {
-                return false;
-            }
-            if (co.waitCoroutine != null)
-            {
-                return co.waitCoroutine.done;
-            }
-            if (co.waitOperation != null)
-            {
-                return co.waitOperation.isDone;
-            }
-            return Time.timeExact >= co.waitUntil - 1e-6;
+            return Time.frameCount > co.yieldFrame && Time.timeExact >= co.waitUntil - 1e-6;
         }
 
         /// <summary>
@@ -329,7 +291,15 @@ namespace UnityEngine
                 fixedTime -= Time.fixedDeltaTime;
                 Each("FixedUpdate");
             }
-            events?.Invoke();
+            // An exception in a listener is logged, as the event system logs it, and the frame goes on.
+            try
+            {
+                events?.Invoke();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
             Each("Update");
             foreach (Coroutine co in coroutines.ToArray())
             {
@@ -348,7 +318,6 @@ namespace UnityEngine
                 t.cancelled |= t.owner.destroyed;
                 if (!t.cancelled && Time.timeExact >= t.due - 1e-6)
                 {
-                    t.cancelled = t.repeat <= 0;
                     t.due += t.repeat;
                     CallMethod(t.owner, t.methodName, null);
                 }
@@ -357,8 +326,8 @@ namespace UnityEngine
             Each("LateUpdate");
             for (int pass = 0; pass < 10; pass++)
             {
-                Predicate<KeyValuePair<Object, double>> isDue = d => d.Value <= Time.timeExact + 1e-6 || d.Key.destroyed;
-                List<KeyValuePair<Object, double>> due = destroys.FindAll(isDue);
+                Predicate<KeyValuePair<GameObject, double>> isDue = d => d.Value <= Time.timeExact + 1e-6 || d.Key.destroyed;
+                List<KeyValuePair<GameObject, double>> due = destroys.FindAll(isDue);
                 if (due.Count == 0)
                 {
                     break;
@@ -366,13 +335,9 @@ namespace UnityEngine
                 destroys.RemoveAll(isDue);
                 due.ForEach(d => DestroyNow(d.Key));
             }
-            if (pendingScene != null && (pendingOperation == null || pendingOperation.allowSceneActivation))
+            if (pendingScene != null)
             {
                 LoadNow();
-            }
-            else if (pendingOperation != null)
-            {
-                pendingOperation.progressValue = 0.9f;
             }
             Input.EndFrame();
         }
@@ -425,64 +390,37 @@ namespace UnityEngine
         /// <summary>
         /// Destroys now: OnDisable and OnDestroy, then the object and its children are gone.
         /// </summary>
-        internal static void DestroyNow(Object o)
+        internal static void DestroyNow(GameObject go)
         {
-            if ((object)o == null || o.destroyed)
+            if (go.destroyed)
             {
                 return;
             }
-            if (o is GameObject go)
+            List<GameObject> tree = Subtree(go);
+            List<Component> all = new List<Component>();
+            tree.ForEach(g => all.AddRange(g.components));
+            foreach (Component c in all)
             {
-                List<GameObject> tree = Subtree(go);
-                List<Component> all = new List<Component>();
-                tree.ForEach(g => all.AddRange(g.components));
-                foreach (Component c in all)
-                {
-                    if (c.enabledState)
-                    {
-                        c.enabledState = false;
-                        Send(c, "OnDisable");
-                    }
-                }
-                foreach (Component c in all)
-                {
-                    if (c.awoken)
-                    {
-                        Send(c, "OnDestroy");
-                    }
-                }
-                go.transform.parentTransform?.children.Remove(go.transform);
-                foreach (GameObject g in tree)
-                {
-                    g.destroyed = true;
-                    objects.Remove(g);
-                }
-                all.ForEach(c => c.destroyed = true);
-            }
-            else if (o is Component c)
-            {
-                if (c is Transform)
-                {
-                    Debug.LogError("Destroying the transform component is not permitted.");
-                    return;
-                }
                 if (c.enabledState)
                 {
                     c.enabledState = false;
                     Send(c, "OnDisable");
                 }
+            }
+            foreach (Component c in all)
+            {
                 if (c.awoken)
                 {
                     Send(c, "OnDestroy");
                 }
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
             }
-            else
+            go.transform.parentTransform?.children.Remove(go.transform);
+            foreach (GameObject g in tree)
             {
-                o.destroyed = true;
-                others.Remove(o);
+                g.destroyed = true;
+                objects.Remove(g);
             }
+            all.ForEach(c => c.destroyed = true);
         }
 
         internal static void LoadNow()
@@ -500,7 +438,10 @@ namespace UnityEngine
             }
             sceneName = name;
             layouts[name]();
-            operation?.Finish();
+            if (operation != null)
+            {
+                operation.isDone = true;
+            }
             EngineHost.RaiseSceneLoaded(name);
         }
 
@@ -542,7 +483,6 @@ namespace UnityEngine
             Runtime.Clear();
             SceneLoaded = null;
             resolutions = null;
-            resourcesPath = null;
             QuitRequested = false;
             Time.Reset();
             Input.Reset();
@@ -555,10 +495,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action layout)
         {
-            if (!Runtime.layouts.ContainsKey(name))
-            {
-                Runtime.sceneOrder.Add(name);
-            }
             Runtime.layouts[name] = layout;
         }
 
@@ -586,12 +522,9 @@ namespace UnityEngine
             Runtime.registered[resourcesPath] = asset;
         }
 
-        static string resourcesPath;
-
         public static string ResourcesPath
         {
-            get { return resourcesPath ?? System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"); }
-            set { resourcesPath = value; }
+            get { return System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
         public static string PrefsPath
@@ -672,8 +605,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Runtime.SendContact(a, "OnCollisionEnter2D", new Collision2D(b, b2));
-                    Runtime.SendContact(b, "OnCollisionEnter2D", new Collision2D(a, a2));
+                    Runtime.SendContact(a, "OnCollisionEnter2D", new Collision2D(b));
+                    Runtime.SendContact(b, "OnCollisionEnter2D", new Collision2D(a));
                 }
             }
             else if ((a3 != null && a3.isTrigger) || (b3 != null && b3.isTrigger))
@@ -696,10 +629,10 @@ namespace UnityEngine
             {
                 return resolutions ?? new[]
                 {
-                    new Resolution { width = 800, height = 600, refreshRate = 60 },
-                    new Resolution { width = 1024, height = 768, refreshRate = 60 },
-                    new Resolution { width = 1280, height = 720, refreshRate = 60 },
-                    new Resolution { width = 1920, height = 1080, refreshRate = 60 }
+                    new Resolution { width = 800, height = 600 },
+                    new Resolution { width = 1024, height = 768 },
+                    new Resolution { width = 1280, height = 720 },
+                    new Resolution { width = 1920, height = 1080 }
                 };
             }
             set { resolutions = value; }

@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine: SceneManager and Scene (the layouts the host registered); it is not the engine.
-using System;
 
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-
     }
 
     /// <summary>
@@ -17,7 +14,7 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Runtime.sceneName, buildIndex = Runtime.sceneOrder.IndexOf(Runtime.sceneName) };
+            return new Scene { name = Runtime.sceneName };
         }
 
         public static void LoadScene(string sceneName)
@@ -25,40 +22,24 @@ namespace UnityEngine.SceneManagement
             Request(sceneName, null);
         }
 
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            Request(NameOf(sceneBuildIndex), null);
-        }
-
+        /// <summary>
+        /// The load's operation, or null (the error logged) for a scene that is not there.
+        /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            AsyncOperation operation = new AsyncOperation();
-            Request(sceneName, operation);
-            return operation;
+            return Request(sceneName, new AsyncOperation());
         }
 
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return LoadSceneAsync(NameOf(sceneBuildIndex));
-        }
-
-        static string NameOf(int index)
-        {
-            if (index < 0 || index >= Runtime.sceneOrder.Count)
-            {
-                throw new ArgumentException("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings.");
-            }
-            return Runtime.sceneOrder[index];
-        }
-
-        static void Request(string sceneName, AsyncOperation operation)
+        static AsyncOperation Request(string sceneName, AsyncOperation operation)
         {
             if (sceneName == null || !Runtime.layouts.ContainsKey(sceneName))
             {
-                throw new ArgumentException("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return null;
             }
             Runtime.pendingScene = sceneName;
             Runtime.pendingOperation = operation;
+            return operation;
         }
     }
 }

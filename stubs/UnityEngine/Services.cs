@@ -15,7 +15,7 @@ namespace UnityEngine
         static float scale = 1f;
 
         public static float deltaTime { get; private set; } = 0.02f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float unscaledDeltaTime { get { return 0.02f; } }
         public static float time { get { return (float)timeExact; } }
         public static int frameCount { get; private set; }
@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             timeExact = 0;
             scale = 1f;
-            deltaTime = fixedDeltaTime = 0.02f;
+            deltaTime = 0.02f;
             frameCount = 0;
         }
     }
@@ -55,11 +55,6 @@ namespace UnityEngine
         public static bool anyKey
         {
             get { return held.Count > 0 || pressed.Count > 0; }
-        }
-
-        public static bool anyKeyDown
-        {
-            get { return pressed.Count > 0; }
         }
 
         public static Vector3 mousePosition
@@ -90,11 +85,6 @@ namespace UnityEngine
         public static float GetAxis(string axisName)
         {
             return axes.TryGetValue(axisName, out float value) ? value : 0f;
-        }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
         }
 
         internal static void EndFrame()
@@ -135,11 +125,6 @@ namespace UnityEngine
     /// </summary>
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.Error.WriteLine(message ?? "Null");
-        }
-
         public static void LogWarning(object message)
         {
             Console.Error.WriteLine(message ?? "Null");
@@ -180,29 +165,16 @@ namespace UnityEngine
     {
         public int width { get; set; }
         public int height { get; set; }
-        public int refreshRate { get; set; }
-
-        public override string ToString()
-        {
-            return width + " x " + height + " @ " + refreshRate + "Hz";
-        }
     }
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
+        LandscapeLeft = 3
     }
 
     public sealed class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
@@ -220,7 +192,7 @@ namespace UnityEngine
 
         public static Resolution currentResolution
         {
-            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
+            get { return new Resolution { width = width, height = height }; }
         }
 
         public static void SetResolution(int width, int height, bool fullscreen)
@@ -237,7 +209,7 @@ namespace UnityEngine
             width = largest.width;
             height = largest.height;
             fullScreen = true;
-            sleepTimeout = SleepTimeout.SystemSetting;
+            sleepTimeout = -2;
             orientation = ScreenOrientation.LandscapeLeft;
         }
 
@@ -248,12 +220,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Kept in memory; read from and written to the host's file as JSON.
+    /// Strings kept in memory; read from and written to the host's file as one JSON object.
     /// </summary>
     public static class PlayerPrefs
     {
         internal static string path;
-        static Dictionary<string, object> values = new Dictionary<string, object>();
+        static Dictionary<string, string> values = new Dictionary<string, string>();
 
         public static bool HasKey(string key)
         {
@@ -270,29 +242,9 @@ namespace UnityEngine
             values.Clear();
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return values.TryGetValue(key, out object value) && value is int i ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return values.TryGetValue(key, out object value) && value is float f ? f : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
-            return values.TryGetValue(key, out object value) && value is string s ? s : defaultValue;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            values[key] = value;
+            return values.TryGetValue(key, out string value) ? value : defaultValue;
         }
 
         public static void SetString(string key, string value)
@@ -302,38 +254,15 @@ namespace UnityEngine
 
         public static void Save()
         {
-            if (path == null)
+            if (path != null)
             {
-                return;
+                File.WriteAllText(path, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true }));
             }
-            Dictionary<string, Dictionary<string, object>> file = new Dictionary<string, Dictionary<string, object>>
-            {
-                ["int"] = new Dictionary<string, object>(),
-                ["float"] = new Dictionary<string, object>(),
-                ["string"] = new Dictionary<string, object>()
-            };
-            foreach (KeyValuePair<string, object> pair in values)
-            {
-                file[pair.Value is int ? "int" : pair.Value is float ? "float" : "string"][pair.Key] = pair.Value;
-            }
-            File.WriteAllText(path, JsonSerializer.Serialize(file, new JsonSerializerOptions { WriteIndented = true }));
         }
 
         internal static void Load()
         {
-            values.Clear();
-            if (path == null || !File.Exists(path))
-            {
-                return;
-            }
-            Dictionary<string, Dictionary<string, JsonElement>> file = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(path));
-            foreach (KeyValuePair<string, Dictionary<string, JsonElement>> kind in file)
-            {
-                foreach (KeyValuePair<string, JsonElement> pair in kind.Value)
-                {
-                    values[pair.Key] = kind.Key == "int" ? pair.Value.GetInt32() : kind.Key == "float" ? pair.Value.GetSingle() : (object)pair.Value.GetString();
-                }
-            }
+            values = path != null && File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
         }
 
         internal static void Reset()
@@ -346,14 +275,10 @@ namespace UnityEngine
 
 namespace UnityEngine.Assertions
 {
+    /// <summary>
+    /// Asserts nothing: three scripts name this namespace and use none of it.
+    /// </summary>
     public static class Assert
     {
-        public static void IsTrue(bool condition)
-        {
-            if (!condition)
-            {
-                Debug.LogError("Assertion failed. Value was False");
-            }
-        }
     }
 }

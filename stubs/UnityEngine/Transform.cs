@@ -4,12 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World,
-        Self
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
@@ -28,22 +22,9 @@ namespace UnityEngine
             set { localPositionValue = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return localRotationValue; }
-            set { localRotationValue = value; }
-        }
-
         public Vector3 localScale
         {
             get { return localScaleValue; }
-            set { localScaleValue = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotationValue = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale
@@ -99,17 +80,6 @@ namespace UnityEngine
         static float Divide(float value, float by)
         {
             return by == 0f ? 0f : value / by;
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -194,32 +164,25 @@ namespace UnityEngine
             return children.ToArray().GetEnumerator();
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        /// <summary>
+        /// Moves along the object's own axes.
+        /// </summary>
+        public void Translate(Vector3 translation)
         {
-            position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
+            position = position + rotation * translation;
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        /// <summary>
+        /// Turns about the object's own axes.
+        /// </summary>
+        public void Rotate(Vector3 eulers)
         {
-            Quaternion turn = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotationValue = localRotationValue * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
+            localRotationValue = localRotationValue * Quaternion.Euler(eulers);
         }
 
         public void LookAt(Transform target)
         {
-            LookAt(target.position);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 direction = worldPosition - position;
+            Vector3 direction = target.position - position;
             if (direction != Vector3.zero)
             {
                 rotation = Quaternion.LookRotation(direction, Vector3.up);
@@ -238,9 +201,8 @@ namespace UnityEngine
         /// </summary>
         internal RectTransform BecomeRect()
         {
-            Runtime.constructing = gameObject;
             RectTransform rect = new RectTransform();
-            Runtime.constructing = null;
+            rect.owner = owner;
             CopyLocalTo(rect);
             rect.parentTransform = parentTransform;
             if (parentTransform != null)
