@@ -41,7 +41,7 @@ public class BoardTests
     /// </summary>
     void Roll(int face, float seconds = 4.5f)
     {
-        Do("click", "wait 0.02", "touch " + face + " Planche", "wait " + seconds);
+        Do("click", "touch " + face + " Planche", "wait " + seconds);
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ public class BoardTests
         Do("click");
         Assert.NotNull(GameObject.Find("Dé(Clone)"));
         Assert.Null(GameObject.Find("d6"));
-        Do("wait 0.02", "touch 3 Planche");
+        Do("touch 3 Planche");
         Assert.Equal(3, data.diceValue);
         Do("wait 2");
         Assert.Equal("3", GameObject.Find("NumeroDe(Clone)").GetComponentInChildren<TextMeshPro>().text);
