@@ -67,6 +67,10 @@ public class Player
             case "axis":
                 EngineHost.SetAxis(rest.Substring(0, rest.LastIndexOf(' ')), Number(rest.Substring(rest.LastIndexOf(' ') + 1)));
                 break;
+            case "mouse":
+                string[] point = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                EngineHost.MousePosition = new Vector3(Number(point[0]), Number(point[1]), 0f);
+                break;
             case "touch":
                 target = Named(rest, out value);
                 GameObject other = GameObject.Find(value);

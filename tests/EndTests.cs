@@ -289,9 +289,12 @@ public class EndTests
         player.Execute("wait 0.1");
         Assert.Equal((4f, true), (Data.forceBounce, ball.velocity.x < back));
         Assert.Equal((true, true), (GameObject.Find("Cube").transform.position.x < 0, GameObject.Find("PointLight").transform.position.x != 0));
-        EngineHost.MousePosition = new Vector3(Screen.width, Screen.height / 2, 0);
-        player.Execute("wait 0.02");
-        Assert.True(GameObject.Find("Raquette").transform.position.x > 0);
+        player.Execute("mouse 0 300");
+        player.Execute("wait 0.1");
+        float paddle = GameObject.Find("Raquette").transform.position.x;
+        player.Execute("mouse 800 300");
+        player.Execute("wait 0.1");
+        Assert.True(GameObject.Find("Raquette").transform.position.x > paddle);
 
         Until(player, () => GameObject.Find("Letter(Clone)") != null, 1.5f);
         Assert.Equal("b", Find<SpriteRenderer>("Letter(Clone)").sprite.name);
