@@ -3,9 +3,9 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 /// <summary>
 /// The board (SpaceMain) played through the example's player: the roll, the quiz, hint, item,
@@ -24,16 +24,13 @@ public class BoardTests
         player = new Player(new StringWriter(), null);
         player.Start();
         Do("wait 0.5", "load Options", "wait 0.1");
-        data = GameObject.Find("DataController").GetComponent<DataController>();
+        data = Data;
         Do("load SpaceMain", "wait 0.1");
     }
 
     void Do(params string[] lines)
     {
-        foreach (string line in lines)
-        {
-            player.Execute(line);
-        }
+        Run(player, lines);
     }
 
     /// <summary>
@@ -66,11 +63,6 @@ public class BoardTests
     void Answer(bool right)
     {
         Do("click " + Slot(right), "wait 2.1", "click Continue", "wait 0.1");
-    }
-
-    static string Label(string name)
-    {
-        return GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
     }
 
     static PathFollowers Ship()
@@ -322,7 +314,7 @@ public class BoardTests
         Assert.Equal(1500, EncryptedPlayerPrefs.GetInt("0HScore"));
         Assert.NotNull(GameObject.Find("CodeBonus"));
         Do("wait 4.1");
-        Assert.Equal("TitanEasterEgg", SceneManager.GetActiveScene().name);
+        Assert.Equal("TitanEasterEgg", Scene);
     }
 
     [Fact]
@@ -333,7 +325,7 @@ public class BoardTests
         Roll(2);
         Answer(false);
         Assert.Equal(0, data.isMedal);
-        Assert.Equal("Ecran_Loose", SceneManager.GetActiveScene().name);
+        Assert.Equal("Ecran_Loose", Scene);
     }
 
     [Fact]
@@ -364,7 +356,7 @@ public class BoardTests
         Roll(2);
         Answer(false);
         Do("click Pause", "click Recommencer");
-        Assert.Equal("Options", SceneManager.GetActiveScene().name);
+        Assert.Equal("Options", Scene);
         Assert.Equal(EncryptedPlayerPrefs.GetInt("LifeLevel"), data.cristauxCount);
         Assert.Equal(0, data.shipPosition);
     }

@@ -4,9 +4,9 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 public class EndTests
 {
@@ -21,21 +21,6 @@ public class EndTests
         before?.Invoke(Data);
         player.Execute("load " + scene);
         return player;
-    }
-
-    static DataController Data
-    {
-        get { return GameObject.Find("DataController").GetComponent<DataController>(); }
-    }
-
-    static string Scene
-    {
-        get { return SceneManager.GetActiveScene().name; }
-    }
-
-    static T Find<T>(string name)
-    {
-        return GameObject.Find(name).GetComponent<T>();
     }
 
     /// <summary>
@@ -66,13 +51,13 @@ public class EndTests
             EncryptedPlayerPrefs.SetInt("1HMedalScore", 2);
             EncryptedPlayerPrefs.SetInt("2HMedalScore", 3);
         });
-        AudioSource voice = Find<AudioSource>("EcranWin");
-        Assert.Equal(("ImgWin/Tardis_Player", "ClipWin/Tardis_Player", true), (Find<Image>("Fade").sprite.name, voice.clip.name, voice.isPlaying));
+        AudioSource voice = Get<AudioSource>("EcranWin");
+        Assert.Equal(("ImgWin/Tardis_Player", "ClipWin/Tardis_Player", true), (Get<Image>("Fade").sprite.name, voice.clip.name, voice.isPlaying));
         Assert.Null(GameObject.Find("TouchScreen"));
         player.Execute("wait 3.1");
         Assert.NotNull(GameObject.Find("TouchScreen"));
 
-        Image overlay = Find<Image>("FadeOverlay");
+        Image overlay = Get<Image>("FadeOverlay");
         Assert.Equal(0f, overlay.color.a);
         player.Execute("key");
         Assert.InRange(overlay.color.a, 0.01f, 0.05f);
@@ -81,8 +66,8 @@ public class EndTests
         player.Execute("wait 0.2");
         Assert.Equal("WinScene2", Scene);
 
-        Assert.Equal("CREDITS : 000420", Find<TextMeshProUGUI>("Score").text);
-        string[] rows = Rows(Find<TextMeshProUGUI>("HSCORE").text);
+        Assert.Equal("CREDITS : 000420", Get<TextMeshProUGUI>("Score").text);
+        string[] rows = Rows(Get<TextMeshProUGUI>("HSCORE").text);
         Assert.Equal(10, rows.Length);
         Assert.Equal("<pos=5%>001000<pos=25%>SPACE RACE QUIZ<pos=90%><sprite=16>", rows[0]);
         Assert.EndsWith("<sprite=17>", rows[1]);
@@ -103,14 +88,14 @@ public class EndTests
     public void LoseScreensShowTheShipDriftingThenOpenGreetings()
     {
         Player player = Open("Ecran_Loose", data => data.score = 4210);
-        AudioSource voice = Find<AudioSource>("EcranLoose");
-        Assert.Equal(("ImgLoose/StringRay_Player", "ClipLoose/StringRay_Player"), (Find<Image>("Fade").sprite.name, voice.clip.name));
+        AudioSource voice = Get<AudioSource>("EcranLoose");
+        Assert.Equal(("ImgLoose/StringRay_Player", "ClipLoose/StringRay_Player"), (Get<Image>("Fade").sprite.name, voice.clip.name));
         player.Execute("key");
         player.Execute("wait 1.1");
         Assert.Equal("LooseScene2", Scene);
 
-        Assert.Equal("CREDITS : 004210", Find<TextMeshProUGUI>("Score").text);
-        string[] rows = Rows(Find<TextMeshProUGUI>("HSCORE").text);
+        Assert.Equal("CREDITS : 004210", Get<TextMeshProUGUI>("Score").text);
+        string[] rows = Rows(Get<TextMeshProUGUI>("HSCORE").text);
         Assert.Equal(10, rows.Length);
         Assert.All(rows, row => Assert.Equal("<pos=5%>001000<pos=25%>SPACE RACE QUIZ", row));
 
@@ -168,8 +153,8 @@ public class EndTests
         player.Execute("click Jouer");
         Assert.Equal((null, null), (GameObject.Find("Jouer"), GameObject.Find("Intro")));
         player.Execute("wait 0.02");
-        Wave wave = Find<Wave>("Wave");
-        Manager manager = Find<Manager>("Manager");
+        Wave wave = Get<Wave>("Wave");
+        Manager manager = Get<Manager>("Manager");
         Assert.Equal((30, 0.4f), (wave.remainingAliens, wave.waveSpeed));
 
         int[] scores = { 150, 100, 100, 50, 20 };
@@ -183,9 +168,9 @@ public class EndTests
         }
         Assert.Equal(25, wave.remainingAliens);
         player.Execute("wait 0.5");
-        Assert.Equal(("00420", 0.3f), (Find<TextMeshProUGUI>("Score").text, wave.waveSpeed));
+        Assert.Equal(("00420", 0.3f), (Get<TextMeshProUGUI>("Score").text, wave.waveSpeed));
 
-        SpriteRenderer alien = Find<SpriteRenderer>("Alien2-row:1");
+        SpriteRenderer alien = Get<SpriteRenderer>("Alien2-row:1");
         string sprite = alien.sprite.name;
         float x = wave.transform.position.x;
         Until(player, () => wave.transform.position.x != x, 0.4f);
@@ -242,7 +227,7 @@ public class EndTests
     {
         Player player = Open("TitanEasterEgg");
         player.Execute("click Jouer");
-        Manager manager = Find<Manager>("Manager");
+        Manager manager = Get<Manager>("Manager");
         Until(player, () => GameObject.Find("BigShip(Clone)") != null, 26);
         player.Execute("key");
         player.Execute("touch Bullet(Clone) BigShip(Clone)");
@@ -277,7 +262,7 @@ public class EndTests
     public void TheDemoScrollsAndTypesLettersPushesTheBallBackAndLeavesOnAKey()
     {
         Player player = Open("DemoEasterEgg", data => data.sceneToLoad = "Ecran_Loose");
-        Rigidbody ball = Find<Rigidbody>("Ball");
+        Rigidbody ball = Get<Rigidbody>("Ball");
         player.Execute("wait 0.1");
         float left = ball.velocity.x;
         Assert.True(left < 0);
@@ -297,8 +282,8 @@ public class EndTests
         Assert.True(GameObject.Find("Raquette").transform.position.x > paddle);
 
         Until(player, () => GameObject.Find("Letter(Clone)") != null, 1.5f);
-        Assert.Equal("b", Find<SpriteRenderer>("Letter(Clone)").sprite.name);
-        Assert.Equal("b", Find<SpriteRenderer>("LetterUpSide(Clone)").sprite.name);
+        Assert.Equal("b", Get<SpriteRenderer>("Letter(Clone)").sprite.name);
+        Assert.Equal("b", Get<SpriteRenderer>("LetterUpSide(Clone)").sprite.name);
         player.Execute("wait 0.2");
         Assert.True(GameObject.Find("Letter(Clone)").transform.position.x < 9);
         Transform typed = GameObject.Find("LetterTyped(Clone)").transform;

@@ -3,9 +3,9 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game;
 
 /// <summary>
 /// The front end played as the example plays it: start-up, title screens, language, menu,
@@ -22,14 +22,6 @@ public class FrontEndTests
         player.Start();
         Run(player, lines);
         return player;
-    }
-
-    static void Run(Player player, params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            player.Execute(line);
-        }
     }
 
     /// <summary>
@@ -55,14 +47,6 @@ public class FrontEndTests
         EngineHost.SavePrefs();
         return path;
     }
-
-    static DataController Data => GameObject.Find("DataController").GetComponent<DataController>();
-
-    static string Scene => SceneManager.GetActiveScene().name;
-
-    static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
-    static string Label(string name) => Get<TMP_Text>(name).text;
 
     static bool Shown(string name) => GameObject.Find(name) != null;
 
