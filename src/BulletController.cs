@@ -40,7 +40,12 @@ public class BulletController : MonoBehaviour
     void OnDestroy()
     {
         // The player can fire again only once this bullet is gone, by hit or by timeout.
-        GameObject.FindGameObjectWithTag("ShootPlayer").GetComponent<PlayerController>().canShoot = true;
+        // The player ship may already be gone, shot down or unloaded with the scene.
+        GameObject shootPlayer = GameObject.FindGameObjectWithTag("ShootPlayer");
+        if (shootPlayer != null)
+        {
+            shootPlayer.GetComponent<PlayerController>().canShoot = true;
+        }
     }
 
     void OnCollisionEnter2D(Collision2D collision)

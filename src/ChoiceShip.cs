@@ -222,15 +222,15 @@ public class ChoiceShip : MonoBehaviour
     }
 
     /// <summary>
-    /// Picking a locked ship shows the error panel for two seconds; StopAllCoroutines restarts that
-    /// timer on repeated clicks.
+    /// Picking a locked ship shows the error panel for two seconds; stopping AfficheErreur by name
+    /// restarts that timer on repeated clicks and leaves a pending scene load running.
     /// </summary>
     public void Accepter()
     {
         if (currentShip >= maxShip)
         {
-            StopAllCoroutines();
-            StartCoroutine(AfficheErreur());
+            StopCoroutine("AfficheErreur");
+            StartCoroutine("AfficheErreur");
         }
         else
         {

@@ -156,6 +156,7 @@ public class DataController : MonoBehaviour
         }
         else
         {
+            this.LifeLevel = 5;
             EncryptedPlayerPrefs.SetInt("LifeLevel", 5);
         }
 
@@ -165,6 +166,7 @@ public class DataController : MonoBehaviour
         }
         else
         {
+            this.HackLevel = hackNb = 3;
             EncryptedPlayerPrefs.SetInt("HackLevel", 3);
         }
 
@@ -174,6 +176,7 @@ public class DataController : MonoBehaviour
         }
         else
         {
+            this.TimeLevel = 6;
             EncryptedPlayerPrefs.SetInt("TimeLevel", 6);            
         }
 

@@ -231,10 +231,9 @@ public class HackCardScript : MonoBehaviour
                 datacontroller.isMedal = 2;
             }
             
-            
+            // imageOn locks the picture option the next time activeHack opens the panel.
+            quizcardscript.imageOn = true;
         }
-        // imageOn locks the picture option the next time activeHack opens the panel.
-        quizcardscript.imageOn = true;
         numberHackObject.GetComponent<TextMeshProUGUI>().text =datacontroller.hackNb.ToString();
         if(datacontroller.hackNb==0)
         {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using TMPro;
 
 public class LanceMoiController : MonoBehaviour
 {
@@ -13,15 +14,15 @@ public class LanceMoiController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Update only runs while this object is active, so once hidden it cannot show itself
-        // again.
+        // Only the text is shown or hidden: the object stays active, so Update keeps reading the
+        // flag.
         if (datacontroller.lanceMoi)
         {
-            gameObject.SetActive(true);
+            GetComponent<TMP_Text>().enabled = true;
         }
         else
         {
-            gameObject.SetActive(false);
+            GetComponent<TMP_Text>().enabled = false;
         }
     }
 }

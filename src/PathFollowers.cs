@@ -267,7 +267,7 @@ public class PathFollowers : MonoBehaviour {
             isTutoOn = true;
         }
 
-        // cardActive is only set 2 s after a quiz card spawns, in AfficheButton.
+        // cardActive is the quiz card in play, set when it spawns.
         if(isTutoOn == false && datacontroller.playCard == true)
         {
             cardActive.SetActive(true);
@@ -775,7 +775,7 @@ public class PathFollowers : MonoBehaviour {
         textCristal.text = datacontroller.cristauxCount.ToString();
         textCredit.text = "CREDITS : " + datacontroller.score.ToString("00000");
 
-        Instantiate(card, startSpawnPointCard);
+        cardActive = Instantiate(card, startSpawnPointCard);
         StartCoroutine(AfficheButton());
     }
 
@@ -792,15 +792,12 @@ public class PathFollowers : MonoBehaviour {
     }
 
     /// <summary>
-    /// The clone is looked up 2 s after it spawns. Find uses the prefab name plus "(Clone)" and
-    /// returns only active objects, so a renamed prefab or more than one live card breaks this
-    /// lookup.
+    /// Shows the hide button 2 s after the quiz card spawns, then turns the card face up.
     /// </summary>
     IEnumerator AfficheButton()
     {
         yield return new WaitForSeconds(2.0f);
         activeCard.SetActive(true);
-        cardActive = GameObject.Find("QuizCarte(Clone)");
         // The card is face up: its script loads the question, once.
         datacontroller.isface = true;
     }
@@ -883,8 +880,7 @@ public class PathFollowers : MonoBehaviour {
 
     /// <summary>
     /// Opening the menu hides the first child of any quiz or item card in play, and closing it
-    /// shows it again. Those Find calls expect the card clone to exist whenever playCard or
-    /// isItemPhase is true.
+    /// shows it again. A card that is hidden, not yet spawned or already gone is left as it is.
     /// </summary>
     public void MenuPause()
     {
@@ -894,11 +890,11 @@ public class PathFollowers : MonoBehaviour {
         {
             tutoPanel.SetActive(false);
             tutoButton.interactable = false;
-            if (datacontroller.playCard)
+            if (datacontroller.playCard && GameObject.Find("QuizCarte(Clone)"))
             {
                 GameObject.Find("QuizCarte(Clone)").transform.GetChild(0).gameObject.SetActive(false);
             }
-            if (datacontroller.isItemPhase)
+            if (datacontroller.isItemPhase && GameObject.Find("ItemCard(Clone)"))
             {
                 GameObject.Find("ItemCard(Clone)").transform.GetChild(0).gameObject.SetActive(false);
             }
@@ -906,11 +902,11 @@ public class PathFollowers : MonoBehaviour {
         else
         {
             tutoButton.interactable = true;
-            if (datacontroller.playCard)
+            if (datacontroller.playCard && GameObject.Find("QuizCarte(Clone)"))
             {
                 GameObject.Find("QuizCarte(Clone)").transform.GetChild(0).gameObject.SetActive(true);
             }
-            if (datacontroller.isItemPhase)
+            if (datacontroller.isItemPhase && GameObject.Find("ItemCard(Clone)"))
             {
                 GameObject.Find("ItemCard(Clone)").transform.GetChild(0).gameObject.SetActive(true);
             }
@@ -935,7 +931,7 @@ public class PathFollowers : MonoBehaviour {
             datacontroller.valueSuccesItem = 4;
             datacontroller.isBossPhase = false;
         }
-        else if (datacontroller.shipPosition == 19 && value >= 3)
+        else if (datacontroller.shipPosition == 19 && value >= 5)
         {
             datacontroller.valueSuccesItem = 4;
             datacontroller.isBossPhase = false;
@@ -1240,7 +1236,7 @@ public class PathFollowers : MonoBehaviour {
     /// </summary>
     public void PlayCardInst()
     {
-        Instantiate(card, startSpawnPointCard);
+        cardActive = Instantiate(card, startSpawnPointCard);
         StartCoroutine(AfficheButton());
 
         AfficheCompteurTemps();

@@ -8,6 +8,7 @@ public class TitleController : MonoBehaviour
     public GameObject touchScreen;
     public Image progressBar;
     public Text progressText;
+    private bool testClick;
     
     private void OnEnable()
     {
@@ -24,9 +25,11 @@ public class TitleController : MonoBehaviour
 
     private void Update()
     {
-        // Any key or touch starts the asynchronous load of the menu.
-        if (Input.anyKey)
+        // Any key or touch starts the asynchronous load of the menu; testClick starts it only once,
+        // even while the key stays held.
+        if (Input.anyKey && !testClick)
         {        
+            testClick = true;
             StartCoroutine(LoadGameScene());
         }
     }

@@ -18,6 +18,6 @@ public class videoPlayerTrack : MonoBehaviour
         {
             videoObject.SetDirectAudioVolume(0, 1);
         }
-        videoObject.EnableAudioTrack(0, false);
+        videoObject.EnableAudioTrack(0, true);
     }
 }

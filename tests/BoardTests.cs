@@ -74,6 +74,11 @@ public class BoardTests
     public void ARollThrowsTheDieShowsItsNumberAndMovesTheShipToAQuizCard()
     {
         Board();
+        // The LANCE-MOI prompt follows the flag, which comes back after a frame without it.
+        Assert.False(Get<TMP_Text>("LanceMoi").enabled);
+        data.lanceMoi = true;
+        Do("wait 0.1");
+        Assert.True(Get<TMP_Text>("LanceMoi").enabled);
         Do("click");
         Assert.NotNull(GameObject.Find("Dé(Clone)"));
         Assert.Null(GameObject.Find("d6"));
@@ -336,7 +341,10 @@ public class BoardTests
         Do("click Pause", "click Pause");
         Roll(2);
         Assert.True(data.playCard);
-        Do("click Pause");
+        // A card the player hid stays hidden while the menu opens and closes.
+        Do("click HideCard", "click Pause");
+        Assert.NotNull(GameObject.Find("MenuPause"));
+        Do("click Pause", "click HideCard", "click Pause");
         Assert.NotNull(GameObject.Find("MenuPause"));
         Assert.Null(GameObject.Find("QuizCarte(Clone)/Carte"));
         Do("click Exit");

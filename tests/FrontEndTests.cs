@@ -108,6 +108,8 @@ public class FrontEndTests
         File.Delete(path);
 
         Assert.Equal((12, 0), (Data.shipWin, Data.nameChoiceShip));
+        // No level was saved: the defaults are stored and used.
+        Assert.Equal((5, 3, 3, 6), (Data.LifeLevel, Data.HackLevel, Data.hackNb, Data.TimeLevel));
         Assert.Equal((12, 1), (EncryptedPlayerPrefs.GetInt("ShipWin"), EncryptedPlayerPrefs.GetInt("newShip")));
     }
 
