@@ -7,8 +7,8 @@ public class GreetzSoundManager : MonoBehaviour
     void Start()
     {
         // The volume source is looked up on the Canvas, which must carry the AudioSource.
-        GameObject cameraObject = GameObject.Find("Canvas");
-        audioGreetz = cameraObject.GetComponent<AudioSource>();
+        GameObject canvasObject = GameObject.Find("Canvas");
+        audioGreetz = canvasObject.GetComponent<AudioSource>();
         if(PlayerPrefs.HasKey("Volume"))
         {
             audioGreetz.volume = EncryptedPlayerPrefs.GetFloat ("Volume");

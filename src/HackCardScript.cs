@@ -37,8 +37,8 @@ public class HackCardScript : MonoBehaviour
         GameObject dataControllerObj = GameObject.Find("DataController");
         datacontroller = dataControllerObj.GetComponent<DataController>();
         
-        GameObject soundManager = GameObject.Find("Soundmanager");
-        soundmanager = soundManager.GetComponent<SoundManager>();
+        GameObject soundmanagerObject = GameObject.Find("Soundmanager");
+        soundmanager = soundmanagerObject.GetComponent<SoundManager>();
 
         
         

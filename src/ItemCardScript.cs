@@ -955,10 +955,10 @@ public class ItemCardScript : MonoBehaviour
 
         // GameObject.Find only returns active objects, so HideCardItem must be active when this
         // runs.
-        GameObject hackObj = GameObject.Find("HideCardItem");
-        if (hackObj.activeInHierarchy)
+        GameObject hideCardItemObject = GameObject.Find("HideCardItem");
+        if (hideCardItemObject.activeInHierarchy)
         {
-            hackObj.SetActive(false);
+            hideCardItemObject.SetActive(false);
         }
         pathfollowers.PlayCardInst(); //recharge la carte de face ... car update pas inactif
 

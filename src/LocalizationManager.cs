@@ -28,8 +28,8 @@ public class LocalizationManager : MonoBehaviour
 
     void Start ()
     {
-        GameObject selectTokenLanguage = GameObject.Find("DataController");
-        datacontroller = selectTokenLanguage.GetComponent<DataController>();
+        GameObject dataControllerObject = GameObject.Find("DataController");
+        datacontroller = dataControllerObject.GetComponent<DataController>();
         LoadLocalizedText("LocalizedText_fr");
     }
 
@@ -47,11 +47,11 @@ public class LocalizationManager : MonoBehaviour
         //textAsset depuis Resources à partir du fileName en paramétre
         if(textAsset != null){
             //Vérifie qu'il trouve le fichier
-            LocalizationData test = JsonUtility.FromJson<LocalizationData>(textAsset.ToString());
+            LocalizationData loadedData = JsonUtility.FromJson<LocalizationData>(textAsset.ToString());
 
-            for(int i = 0; i < test.items.Length; i++){
+            for(int i = 0; i < loadedData.items.Length; i++){
                 // Add throws on a repeated key, which would stop loading partway through the file.
-                localizedText.Add(test.items[i].key, test.items[i].value);
+                localizedText.Add(loadedData.items[i].key, loadedData.items[i].value);
             }
         }
         else

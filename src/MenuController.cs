@@ -17,8 +17,8 @@ public class MenuController : MonoBehaviour
     private AudioSource shipSound;
 
     void Awake(){
-        GameObject selectTokenLanguage = GameObject.Find("DataController");
-        datacontroller = selectTokenLanguage.GetComponent<DataController>();
+        GameObject dataControllerObject = GameObject.Find("DataController");
+        datacontroller = dataControllerObject.GetComponent<DataController>();
         shipSound = GameObject.Find("MenuScreenController").GetComponent<AudioSource>();
     }
 

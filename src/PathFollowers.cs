@@ -531,10 +531,10 @@ public class PathFollowers : MonoBehaviour {
                 datacontroller.pos_boss = datacontroller.pos_get_ready = 0;
                 datacontroller.carteRepItem = datacontroller.nbCartes = 0;
 
-                Quaternion rotation2 = Quaternion.LookRotation(path[currentPoint].position - transform.position);
+                Quaternion targetRotation = Quaternion.LookRotation(path[currentPoint].position - transform.position);
                 // speed (2) is passed as the Lerp factor. Lerp clamps it to 1, so the ship turns
                 // straight to face the next point.
-                transform.rotation = Quaternion.Lerp(transform.rotation, rotation2, speed);
+                transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, speed);
                 transform.position = Vector3.MoveTowards(transform.position, path[currentPoint].position, speed * Time.deltaTime * 5);
 
 

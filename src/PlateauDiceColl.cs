@@ -6,8 +6,8 @@ public class PlateauDiceColl : MonoBehaviour {
 
 	private void Awake()
 	{
-		GameObject gameObject = GameObject.Find ("Soundmanager");
-		soundmanager = gameObject.GetComponent<SoundManager>();
+		GameObject soundManagerObject = GameObject.Find ("Soundmanager");
+		soundmanager = soundManagerObject.GetComponent<SoundManager>();
 	}
 
 	void OnCollisionEnter(Collision collision) {

@@ -19,10 +19,10 @@ public class PlayDice : MonoBehaviour
 
 	private void Awake()
 	{
-		GameObject gameObject = GameObject.Find ("DataController");
-		datacontroller = gameObject.GetComponent<DataController>();
-		GameObject gameObject2 = GameObject.Find ("Soundmanager");
-		soundmanager = gameObject2.GetComponent<SoundManager>();
+		GameObject dataControllerObject = GameObject.Find ("DataController");
+		datacontroller = dataControllerObject.GetComponent<DataController>();
+		GameObject soundManagerObject = GameObject.Find ("Soundmanager");
+		soundmanager = soundManagerObject.GetComponent<SoundManager>();
 		dice = GameObject.Find ("d6");
 	}
 

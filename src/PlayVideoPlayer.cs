@@ -13,8 +13,8 @@ public class PlayVideoPlayer : MonoBehaviour
 
 	void Start()
 	{
-		GameObject gameObject = GameObject.Find ("DataController");
-		datacontroller = gameObject.GetComponent<DataController>();
+		GameObject dataControllerObject = GameObject.Find ("DataController");
+		datacontroller = dataControllerObject.GetComponent<DataController>();
 	}
 	void Update()
 	{

@@ -76,8 +76,8 @@ public class QuizCardScript : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        GameObject TestData = GameObject.Find("DataController");
-        datacontroller = TestData.GetComponent<DataController>();
+        GameObject dataControllerObject = GameObject.Find("DataController");
+        datacontroller = dataControllerObject.GetComponent<DataController>();
 
         GameObject GoSoundManager = GameObject.Find("Soundmanager");
         soundmanager = GoSoundManager.GetComponent<SoundManager>();
@@ -353,22 +353,22 @@ public class QuizCardScript : MonoBehaviour
 
             // Starts at slot 1 and is overwritten when slot 2, 3 or 4 holds correctRep; slot 1 is
             // also the fallback if no id matches.
-            int mauvaiseRepInt=1;
+            int bonneRepInt=1;
 
             if (reponse2Id == datacontroller.correctRep)
             {
-                mauvaiseRepInt = 2;
+                bonneRepInt = 2;
             }
             if (reponse3Id == datacontroller.correctRep)
             {
-                mauvaiseRepInt = 3;
+                bonneRepInt = 3;
             }
             if (reponse4Id == datacontroller.correctRep)
             {
-                mauvaiseRepInt = 4;
+                bonneRepInt = 4;
             }
 
-            switch (mauvaiseRepInt)
+            switch (bonneRepInt)
             {
                 case 1:
                     StartCoroutine(FadeTo(repGood1, 1, speedFade));
@@ -489,57 +489,57 @@ public class QuizCardScript : MonoBehaviour
                     // Lower upgrade levels give a bigger bonus. Example: LifeLevel 2 (120) plus
                     // HackLevel 0 (100) plus TimeLevel 3 (20) adds 240. Levels beyond those listed
                     // add nothing.
-                    int extraTime = 0;
+                    int levelBonus = 0;
 
                     if (datacontroller.LifeLevel == 1)
                     {
-                        extraTime = extraTime + 160;
+                        levelBonus = levelBonus + 160;
                     }
                     else if (datacontroller.LifeLevel == 2)
                     {
-                        extraTime = extraTime + 120;
+                        levelBonus = levelBonus + 120;
                     }
                     else if (datacontroller.LifeLevel == 3)
                     {
-                        extraTime = extraTime + 80;
+                        levelBonus = levelBonus + 80;
                     }
                     else if (datacontroller.LifeLevel == 4)
                     {
-                        extraTime = extraTime + 40;
+                        levelBonus = levelBonus + 40;
                     }
 
                     if (datacontroller.HackLevel == 0)
                     {
-                        extraTime = extraTime + 100;
+                        levelBonus = levelBonus + 100;
                     }
                     else if (datacontroller.HackLevel == 1)
                     {
-                        extraTime = extraTime + 80;
+                        levelBonus = levelBonus + 80;
                     }
                     else if (datacontroller.HackLevel == 2)
                     {
-                        extraTime = extraTime + 40;
+                        levelBonus = levelBonus + 40;
                     }
 
                     if (datacontroller.TimeLevel == 1)
                     {
-                        extraTime = extraTime + 40;
+                        levelBonus = levelBonus + 40;
                     }
                     else if (datacontroller.TimeLevel == 2)
                     {
-                        extraTime = extraTime + 30;
+                        levelBonus = levelBonus + 30;
                     }
                     else if (datacontroller.TimeLevel == 3)
                     {
-                        extraTime = extraTime + 20;
+                        levelBonus = levelBonus + 20;
                     }
                     else if (datacontroller.TimeLevel == 4)
                     {
-                        extraTime = extraTime + 10;
+                        levelBonus = levelBonus + 10;
                     }
 
                     // Example: sector value 200 plus a bonus of 240 shows "+440".
-                    nbPoints = nbPoints + pointSector + extraTime;
+                    nbPoints = nbPoints + pointSector + levelBonus;
                     PointsWin.GetComponentInChildren<TextMeshPro>().text = "+" + nbPoints.ToString();
 
                     soundmanager.PlaySingle(soundmanager.rightAnswerSound);
@@ -624,24 +624,24 @@ public class QuizCardScript : MonoBehaviour
 
                 // Locates the correct slot, just as the timeout branch does, so the right answer
                 // is faded in next to the wrong pick.
-                int mauvaiseRepInt=1;
+                int bonneRepInt=1;
 
 
 
                 if (reponse2Id == datacontroller.correctRep)
                 {
-                    mauvaiseRepInt = 2;
+                    bonneRepInt = 2;
                 }
                 if (reponse3Id == datacontroller.correctRep)
                 {
-                    mauvaiseRepInt = 3;
+                    bonneRepInt = 3;
                 }
                 if (reponse4Id == datacontroller.correctRep)
                 {
-                    mauvaiseRepInt = 4;
+                    bonneRepInt = 4;
                 }
 
-                switch (mauvaiseRepInt)
+                switch (bonneRepInt)
                 {
                     case 1:
                         StartCoroutine(FadeTo(repGood1, 1, speedFade));
@@ -941,38 +941,38 @@ public class QuizCardScript : MonoBehaviour
                                             GameObject.Find("LifeGainEffect").GetComponent<ParticleSystem>().Play();
                                             soundmanager.PlaySingle(soundmanager.GainEffectSound);
                                             pathfollowers.WaitEffect(4);
-                                            GameObject Smoke3 = GameObject.Find("Smoke1");
-                                            GameObject Smoke4 = GameObject.Find("Smoke2");
+                                            GameObject smoke1 = GameObject.Find("Smoke1");
+                                            GameObject smoke2 = GameObject.Find("Smoke2");
                                             // Smoke only shows at low crystal counts. Above 2 both
                                             // are hidden, at 2 one shows, at 1 both show. The ==2
-                                            // and ==1 checks use Smoke3 and Smoke4 without a null
+                                            // and ==1 checks use smoke1 and smoke2 without a null
                                             // check.
-                                            if (Smoke3 && Smoke4 && datacontroller.cristauxCount > 2)
+                                            if (smoke1 && smoke2 && datacontroller.cristauxCount > 2)
                                             {
-                                                if (Smoke4.activeInHierarchy || Smoke3.activeInHierarchy)
+                                                if (smoke2.activeInHierarchy || smoke1.activeInHierarchy)
                                                 {
-                                                    Smoke4.SetActive(false);
-                                                    Smoke3.SetActive(false);
+                                                    smoke2.SetActive(false);
+                                                    smoke1.SetActive(false);
                                                 }
                                             }
 
                                             if (datacontroller.cristauxCount == 2)
                                             {
-                                                if (!Smoke4.activeInHierarchy)
+                                                if (!smoke2.activeInHierarchy)
                                                 {
-                                                    Smoke4.SetActive(true);
+                                                    smoke2.SetActive(true);
                                                 }
-                                                if (Smoke3.activeInHierarchy)
+                                                if (smoke1.activeInHierarchy)
                                                 {
-                                                    Smoke3.SetActive(false);
+                                                    smoke1.SetActive(false);
                                                 }
                                             }
 
                                             if (datacontroller.cristauxCount == 1)
                                             {
                                             
-                                                Smoke4.SetActive(true);
-                                                Smoke3.SetActive(true);
+                                                smoke2.SetActive(true);
+                                                smoke1.SetActive(true);
                                                 
                                             }
 

@@ -119,10 +119,10 @@ public class SpaceFlights : MonoBehaviour {
 
         if (TrumanBattleship.activeSelf)
         {
-            Vector3 destroyerFly = endspawnpointBattleship.position - TrumanBattleship.transform.position;
-            TrumanBattleship.transform.position += destroyerFly * Time.deltaTime * 0.01f;
+            Vector3 battleshipFly = endspawnpointBattleship.position - TrumanBattleship.transform.position;
+            TrumanBattleship.transform.position += battleshipFly * Time.deltaTime * 0.01f;
 
-            if (destroyerFly.magnitude <= reachDist)
+            if (battleshipFly.magnitude <= reachDist)
             {
                 TrumanBattleship.SetActive(false);
             }
