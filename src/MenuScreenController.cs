@@ -170,8 +170,8 @@ IEnumerator Affiche_NB_Questions()
     public void Start()
     {
         // The start height varies by up to 20 units so each pass takes a different line.
-        spawnPointTemp = (GameObject)Instantiate(spawnPoint, new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+ Random.Range(-20,20), spawnPoint.transform.position.z + Random.Range(-2, 2)), Quaternion.identity);
-        endPointTemp = (GameObject)Instantiate(endPoint, new Vector3(endPoint.transform.position.x, endPoint.transform.position.y + Random.Range(-2, 2), endPoint.transform.position.z + Random.Range(-2, 2)), Quaternion.identity);
+        spawnPointTemp = Instantiate(spawnPoint, new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+ Random.Range(-20,20), spawnPoint.transform.position.z + Random.Range(-2, 2)), Quaternion.identity);
+        endPointTemp = Instantiate(endPoint, new Vector3(endPoint.transform.position.x, endPoint.transform.position.y + Random.Range(-2, 2), endPoint.transform.position.z + Random.Range(-2, 2)), Quaternion.identity);
 
         toTarget = endPointTemp.transform.position - spawnPointTemp.transform.position;
         flyby = this.gameObject.GetComponent<AudioSource>();
@@ -206,7 +206,7 @@ IEnumerator LaunchBattleship() {
             // shipWin must stay below the array length.
             int random = Random.Range(0,spaceShips.Length - datacontroller.shipWin);
             isFlying = true;
-                spaceShip = (GameObject)Instantiate(spaceShips[random], new Vector3(spawnPointTemp.transform.position.x, spawnPointTemp.transform.position.y, spawnPointTemp.transform.position.z), Quaternion.LookRotation(toTarget));
+                spaceShip = Instantiate(spaceShips[random], new Vector3(spawnPointTemp.transform.position.x, spawnPointTemp.transform.position.y, spawnPointTemp.transform.position.z), Quaternion.LookRotation(toTarget));
                 // Slower ships get a lower flyby pitch, from 0.2 to 0.9.
                 flyby.pitch = speed-0.1f;
                 flyby.Play();
@@ -225,8 +225,8 @@ IEnumerator LaunchBattleship() {
                     Destroy(endPointTemp);
                     flyby.Stop();
 
-                    spawnPointTemp = (GameObject)Instantiate(spawnPoint, new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+ Random.Range(-20,20), spawnPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity);
-                    endPointTemp = (GameObject)Instantiate(endPoint, new Vector3(endPoint.transform.position.x, endPoint.transform.position.y + Random.Range(-2, 2), endPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity);
+                    spawnPointTemp = Instantiate(spawnPoint, new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+ Random.Range(-20,20), spawnPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity);
+                    endPointTemp = Instantiate(endPoint, new Vector3(endPoint.transform.position.x, endPoint.transform.position.y + Random.Range(-2, 2), endPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity);
 
                     // Called without StartCoroutine, so no pause happens before the next ship is
                     // spawned.

@@ -138,7 +138,7 @@ public class PathFollowers : MonoBehaviour {
 
         player = Instantiate(loadShip, transform);
 
-        soundmanager.GetComponent<SoundManager>().shipSound = player.GetComponent<AudioSource>().clip;
+        soundmanager.shipSound = player.GetComponent<AudioSource>().clip;
 
         // The key is checked with PlayerPrefs but the value is read through EncryptedPlayerPrefs.
         // The meteor alert volume is only set when the key exists.

@@ -44,7 +44,7 @@ public class PlayDice : MonoBehaviour
 				diceEnd = false;
 				LanceMonDice ();
 			} else {
-				diceNumberObject = (GameObject)Instantiate (diceNumber, new Vector3 (diceLance.transform.position.x, diceLance.transform.position.y, diceLance.transform.position.z), Quaternion.Euler (new Vector3 (0f, 180f, 0f)));
+				diceNumberObject = Instantiate (diceNumber, new Vector3 (diceLance.transform.position.x, diceLance.transform.position.y, diceLance.transform.position.z), Quaternion.Euler (new Vector3 (0f, 180f, 0f)));
 				diceNumberObject.transform.LookAt (Camera.main.transform);
 				StartCoroutine (DiceNumberAppear ());
 				soundmanager.PlaySingle (soundmanager.shipSound);
@@ -79,7 +79,7 @@ public class PlayDice : MonoBehaviour
 			// Only one thrown die exists at a time, so rbDice always tracks the current one.
 			Destroy(diceLance);
 		}
-		diceLance = (GameObject)Instantiate(monDice, spawnPoint.transform.position, Random.rotation);
+		diceLance = Instantiate(monDice, spawnPoint.transform.position, Random.rotation);
 		diceLance.transform.Rotate(Random.onUnitSphere);
 		rbDice = diceLance.GetComponent<Rigidbody>();
 		rbDice.AddForce(Vector3.up, ForceMode.Impulse);

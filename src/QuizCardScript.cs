@@ -113,7 +113,7 @@ public class QuizCardScript : MonoBehaviour
 
     private GameObject FindInActiveObjectByName(string name)
     {
-        Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>() as Transform[];
+        Transform[] objs = Resources.FindObjectsOfTypeAll<Transform>();
         for (int i = 0; i < objs.Length; i++)
         {
             // The hideFlags check leaves out editor-only and internal objects that

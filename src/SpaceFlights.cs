@@ -98,7 +98,7 @@ public class SpaceFlights : MonoBehaviour {
                 Destroy(endPointTemp);
                 flyby.Stop();
                 
-                spawnPointTemp = Instantiate(spawnPoint,new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+Random.Range(-2,2), spawnPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity ) as GameObject;
+                spawnPointTemp = Instantiate(spawnPoint,new Vector3(spawnPoint.transform.position.x, spawnPoint.transform.position.y+Random.Range(-2,2), spawnPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity );
                 endPointTemp = Instantiate(endPoint,new Vector3(endPoint.transform.position.x, endPoint.transform.position.y + Random.Range(-2,2), endPoint.transform.position.z+ Random.Range(-2,2)), Quaternion.identity );
                 WaitSpaceShip();
             }
