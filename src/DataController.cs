@@ -100,8 +100,7 @@ public class DataController : MonoBehaviour
 
         if (PlayerPrefs.HasKey("FullscreenPreference"))
         {
-            bool tmpFullscreen = System.Convert.ToBoolean(EncryptedPlayerPrefs.GetInt("FullscreenPreference"));
-            Screen.fullScreen = tmpFullscreen;
+            Screen.fullScreen = System.Convert.ToBoolean(EncryptedPlayerPrefs.GetInt("FullscreenPreference"));
         }
         else
         {
@@ -266,8 +265,6 @@ public class DataController : MonoBehaviour
 
         if (dataAsset != null)
         {
-            string dataAsJson = dataAsset.text;
-
             QuestionData[] loadedData = JsonHelper.getJsonArray<QuestionData>(dataAsset.ToString());
             cartesNb = loadedData.Length;
 

@@ -60,7 +60,6 @@ public class RadioController : MonoBehaviour
         if (datacontroller.onAir)
         {
             rectTitle = title.GetComponent<RectTransform>();
-            Vector3 posOut = endPoint.transform.position;
             if (rectTitle.transform.position.x > endPoint.transform.position.x)
             {
                 rectTitle.transform.Translate(Vector3.left * Time.deltaTime * speedTitle);

@@ -67,8 +67,7 @@ public class SettingsController : MonoBehaviour
         {
             var music = GameObject.Find("SoundManager").GetComponent<AudioSource>();
             
-            float vol = EncryptedPlayerPrefs.GetFloat("Volume");
-            music.volume = vol;
+            music.volume = EncryptedPlayerPrefs.GetFloat("Volume");
         }
         else
         {
@@ -108,8 +107,7 @@ public class SettingsController : MonoBehaviour
         {
             shipSound.volume = 0;
         }
-        Button apply = GameObject.Find("ApplyButton").GetComponent<Button>();
-        apply.interactable = false;
+        GameObject.Find("ApplyButton").GetComponent<Button>().interactable = false;
         StartCoroutine(LoadGameScene("Options"));
     }
 
@@ -118,7 +116,7 @@ public class SettingsController : MonoBehaviour
         AsyncOperation operation = SceneManager.LoadSceneAsync(namescene);
         while (!operation.isDone)
         {
-            // Same mapping: progress 0..0.9 becomes 0..1.
+            // Progress 0..0.9 becomes 0..1.
             var progress = Mathf.Clamp01(operation.progress/0.9f);
             progressBar.fillAmount = progress;
 
