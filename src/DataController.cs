@@ -216,8 +216,7 @@ public class DataController : MonoBehaviour
         cristauxCount = 5;
         meteorHit = false;
         SceneManager.LoadScene("Intro_EcranTitre");
-        // -1 equals SleepTimeout.NeverSleep, keeping the screen awake while playing.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
     public RoundData getCurrentRoundData()
     {
