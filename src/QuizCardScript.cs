@@ -1142,7 +1142,7 @@ public class QuizCardScript : MonoBehaviour
                     datacontroller.playCard = true;
                     datacontroller.playHack = true;
 
-                    // bossTime counts the boss's card turns. At 0 the boss phase ends: the timer
+                    // bossTime counts the boss's card turns. At 0 the boss phase ends: bossTime
                     // is set back to 2, boss fire is triggered, control returns to the dice, and
                     // the method leaves early after destroying this card.
                     if (datacontroller.bossTime == 0)
