@@ -322,7 +322,7 @@ public class DataController : MonoBehaviour
     //Fonction de sauvegarde du highscore
     public void AddScore(string name, int score, int level, int medal)
     {
-        int tmp = score;
+        int tmpScore = score;
         string tmpName = name;
         int tmpLevel = level;
         int tmpMedal = medal;
@@ -331,17 +331,17 @@ public class DataController : MonoBehaviour
         {
             if(PlayerPrefs.HasKey(i + "HScore"))
             {
-                if(EncryptedPlayerPrefs.GetInt(i + "HScore") < tmp)
+                if(EncryptedPlayerPrefs.GetInt(i + "HScore") < tmpScore)
                 {
-                    int tmp1 = EncryptedPlayerPrefs.GetInt(i + "HScore");
+                    int tmpScore1 = EncryptedPlayerPrefs.GetInt(i + "HScore");
                     string tmpName1 = EncryptedPlayerPrefs.GetString(i + "HScoreName");
                     int tmpLevel1 = EncryptedPlayerPrefs.GetInt(i + "HLevelScore");
                     int tmpMedal1 = EncryptedPlayerPrefs.GetInt(i + "HMedalScore");
-                    EncryptedPlayerPrefs.SetInt(i + "HScore", tmp);
+                    EncryptedPlayerPrefs.SetInt(i + "HScore", tmpScore);
                     EncryptedPlayerPrefs.SetString(i + "HScoreName", tmpName);
                     EncryptedPlayerPrefs.SetInt(i + "HLevelScore", tmpLevel);
                     EncryptedPlayerPrefs.SetInt(i + "HMedalScore", tmpMedal);
-                    tmp = tmp1;
+                    tmpScore = tmpScore1;
                     tmpName = tmpName1;
                     tmpLevel = tmpLevel1;
                     tmpMedal = tmpMedal1;
@@ -349,11 +349,11 @@ public class DataController : MonoBehaviour
             }
             else
             {
-                EncryptedPlayerPrefs.SetInt(i + "HScore", tmp);
+                EncryptedPlayerPrefs.SetInt(i + "HScore", tmpScore);
                 EncryptedPlayerPrefs.SetString(i + "HScoreName", tmpName);
                 EncryptedPlayerPrefs.SetInt(i + "HLevelScore", tmpLevel);
                 EncryptedPlayerPrefs.SetInt(i + "HMedalScore", tmpMedal);
-                tmp = 0;
+                tmpScore = 0;
                 tmpName = "";
                 tmpLevel = 0;
                 tmpMedal = 0;
